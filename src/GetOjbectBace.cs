@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members; subclasses gain nothing beyond MonoBehaviour.
+/// </summary>
+public abstract class GetOjbectBace : MonoBehaviour
+{
+}
