@@ -310,11 +310,11 @@ public class GameManager : LL_MethodManager
         }
         else
         {
-            // The offline minutes feed both coin income and, from 5 minutes on, the offline flow.
-            // A shorter gap shows sign-in instead, if it hasn't been claimed yet.
+            // The offline minutes refill the fish supply (up to 20) and, from 5 minutes on, run the
+            // offline flow. A shorter gap shows sign-in instead, if it hasn't been claimed yet.
             timeSpan = Differ_Time(DateTime.Now, GameManagerData.gameSave.LastLoginTimes); //计算时间差值
             Debug.LogError(string.Format("相差时间：{0}  离线分钟：{1}", timeSpan, (int) timeSpan.TotalMinutes));
-            knapsack.Add_Fish_Method((int) timeSpan.TotalMinutes, true); //离线获取钱币
+            knapsack.Add_Fish_Method((int) timeSpan.TotalMinutes, true); //离线补充鱼数量
             if (timeSpan.TotalMinutes >= 5)
             {
                 Calculate_Times();
@@ -399,6 +399,7 @@ public class GameManager : LL_MethodManager
     {
         // Configs are loaded before the save is initialised because Awake_Method reads BoxList and
         // the task configs.
+        GameSceneData.Init();
         SenceID = GameSceneData.gameSave.Scene_ID;
         Instance_ = this;
         Input.multiTouchEnabled = false;
@@ -1210,9 +1211,9 @@ public class GameManager : LL_MethodManager
             }
             if (GetWHB.Count > 0)
             {
-                // The int overload of Random.Range excludes the upper bound, so with Count - 1 the
-                // last empty slot is never chosen. With one empty slot, the only pick is index 0.
-                int RdsBOX = UnityEngine.Random.Range(0, GetWHB.Count - 1);
+                // The int overload of Random.Range excludes the upper bound, so Count covers every
+                // empty slot.
+                int RdsBOX = UnityEngine.Random.Range(0, GetWHB.Count);
                 if (GameManagerData.gameSave.BoxList[GetWHB[RdsBOX]] != 0)
                 {
                     return;
@@ -1253,7 +1254,7 @@ public class GameManager : LL_MethodManager
     /// <param name="num"></param>
     public void HB_Score_Time_Method(float num)
     {
-        // Thresholds run 100, 200, 400, 600 ... (100 + 100*n, where n goes 0, 1, 3, 5 ...). Each
+        // Thresholds run 200, 400, 600 ... (100 + 100*n, where n goes 1, 3, 5 ...). Each
         // threshold crossed reports one event. The method recurses, so a jump past several
         // thresholds reports each of them once.
         if (num >= 100 + 100 * GameManagerData.gameSave.HB_Score_Times)
@@ -1330,15 +1331,13 @@ public class GameManager : LL_MethodManager
         Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={ClassHB}");
         if (ClassHB < indent_Reward_Configs[3].ProL[1])
         {
-            // The first test already catches every balance above 1850000, so the 1900000 branch
-            // below can never be reached with this ordering.
-            if (GameManagerData.gameSave.RMB_Cion > 1850000)
-            {
-                Get_Num = 500;
-            }
-            else if (GameManagerData.gameSave.RMB_Cion > 1900000)
+            if (GameManagerData.gameSave.RMB_Cion > 1900000)
             {
                 Get_Num = 200;
+            }
+            else if (GameManagerData.gameSave.RMB_Cion > 1850000)
+            {
+                Get_Num = 500;
             }
             else
             {
@@ -1389,13 +1388,13 @@ public class GameManager : LL_MethodManager
         {
             Award.ReAward_Type = 1;
 
-            if (GameManagerData.gameSave.RMB_Cion > 1850000)
-            {
-                Award.ReAward_Num = 500;
-            }
-            else if (GameManagerData.gameSave.RMB_Cion > 1900000)
+            if (GameManagerData.gameSave.RMB_Cion > 1900000)
             {
                 Award.ReAward_Num = 200;
+            }
+            else if (GameManagerData.gameSave.RMB_Cion > 1850000)
+            {
+                Award.ReAward_Num = 500;
             }
             else
             {
@@ -1444,17 +1443,17 @@ public class GameManager : LL_MethodManager
         {
             Award.ReAward_Type = 1;
 
-            if (GameManagerData.gameSave.RMB_Cion > 1850000)
-            {
-                Award.ReAward_Num = 500;
-            }
-            else if (GameManagerData.gameSave.RMB_Cion > 1900000)
+            if (GameManagerData.gameSave.RMB_Cion > 1900000)
             {
                 Award.ReAward_Num = 200;
             }
+            else if (GameManagerData.gameSave.RMB_Cion > 1850000)
+            {
+                Award.ReAward_Num = 500;
+            }
             else
             {
-                Award.ReAward_Num = hB_Task_Configs[Task_ID].GetL[0];
+                Award.ReAward_Num = hB_Task_Configs[Task_ID + 30].GetL[0];
             }
         }
         else

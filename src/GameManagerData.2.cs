@@ -45,7 +45,7 @@ public class GameManagerData : MonoBehaviour
             gameSave.Sound_On_Off = true;
             gameSave.Music_On_Off = true;
             gameSave.Pay_Nums = 1;
-            gameSave.YB_Score_Times = 1;
+            gameSave.HB_Score_Times = 1;
             gameSave.PickHB_Sqoon = 0;
             gameSave.CanAdd_Fish_Num = 40;
             gameSave.FirstFishComing = true;

@@ -61,12 +61,12 @@ public class Knapsack : LL_MethodManager
     {
         if (IsLimit)
         {
-            if (GameManagerData.gameSave.CanAdd_Fish_Num + num < 20)
+            if (num < 0 || GameManagerData.gameSave.CanAdd_Fish_Num + num <= 20)
             {
                 GameManagerData.gameSave.CanAdd_Fish_Num += num;
-            }else if (GameManagerData.gameSave.CanAdd_Fish_Num + num >= 20 && num < 0)
+            }else if (GameManagerData.gameSave.CanAdd_Fish_Num < 20)
             {
-                GameManagerData.gameSave.CanAdd_Fish_Num += num;
+                GameManagerData.gameSave.CanAdd_Fish_Num = 20;
             }
             if (GameManagerData.gameSave.CanAdd_Fish_Num < 0)
             {

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using LL_Framework;
 using UniRx;
+using UI;
 
 /// <summary>
 /// Main screen HUD: balances, the 59-second video-reward countdown, the 600-second double-income

@@ -122,8 +122,8 @@ public class Task_Panel : LL_BaseMehod
             HB_ReAward_Img.gameObject.SetActive(false);
             RMB_ReAward_Img.gameObject.SetActive(true);
             Award_Type = 1;
-            // The RMB amount comes from rMB_Configs by RMB_Award_Num, not from the saved entry.
-            Award_RMB = GameManager.Instance_.rMB_Configs[GameManagerData.gameSave.RMB_Award_Num].GetMoney;
+            // The RMB amount comes from rMB_Configs by RMB_Config_ID, not from the saved entry.
+            Award_RMB = GameManager.Instance_.rMB_Configs[GameManagerData.gameSave.RMB_Config_ID].GetMoney;
 
             // Units are 1/10000 yuan. 25000 shows "2.5元", and amounts above 10000 are rounded to
             // whole yuan.
@@ -152,7 +152,7 @@ public class Task_Panel : LL_BaseMehod
         {
             Point_Anim.gameObject.SetActive(false);
             Get_PigAward_Btn.gameObject.SetActive(false);
-            Bar.fillAmount = temData.Ident_Num / temData.Task_Num;
+            Bar.fillAmount = (float)temData.Ident_Num / temData.Task_Num;
             Task_Content.text = $"还差<color=#F9ea42>{Num_1}个任务</color>，即可获得<color=#F9ea42>现金奖励</color>";
         }
     }
