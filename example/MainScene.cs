@@ -59,7 +59,7 @@ public static class MainScene
     {
         { typeof(GuideView), new[] { typeof(Image) } }, { typeof(Guide_Panel), new[] { typeof(Image) } },
         { typeof(DragScript), new[] { typeof(Image), typeof(Canvas) } }, { typeof(HB_Script), new[] { typeof(Image), typeof(Button) } },
-        { typeof(AutoCollsionFull), new[] { typeof(BoxCollider2D) } }
+        { typeof(AutoCollsionFull), new[] { typeof(BoxCollider2D) } }, { typeof(TipPop_HB), new[] { typeof(Canvas) } }
     };
 
     static readonly string[] StubSpaces = { "UnityEngine", "Spine", "DG", "UniRx", "Obi", "PathologicalGames", "BayatGames", "EasyExcel" };
@@ -68,7 +68,9 @@ public static class MainScene
 
     public static void Build()
     {
-        Engine.SceneLoader = name => { Engine.Clear(); Build(); };
+        // SceneManager's loads come back here: the old scene goes, the main scene is built again.
+        Engine.SceneLoader = name => Build();
+        Engine.Clear();
         Engine.BeginScene();
         sceneRoots = new List<Transform>();
         Dictionary<Type, Component> scene = new Dictionary<Type, Component>();
@@ -182,7 +184,7 @@ public static class MainScene
     // Angler i: the rod swings the line down into the pond; its hook ray looks up 1 world unit (100 UI units).
     static PlayerControl Angler(int i)
     {
-        float x = -400 + 800f * i / (Anglers - 1);
+        float x = -330 + 660f * i / (Anglers - 1);
         GameObject go = Node(i == 0 ? "PlayerControl" : "PlayerControl" + (i + 1), null, typeof(PlayerControl));
         go.transform.localScale = new Vector3(i % 2 == 0 ? Scale : -Scale, Scale, Scale);
         go.transform.localPosition = new Vector3(x, 450) * Scale;
@@ -262,7 +264,7 @@ public static class MainScene
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
                     continue;
                 string key = t.Name + "." + f.Name;
                 if (Skip.Contains(key))

@@ -125,6 +125,9 @@ namespace UnityEngine
                     ReplaceTransform(new RectTransform());
                 return m_Transform;
             }
+            // UI components need a RectTransform, as in Unity.
+            if (typeof(UI.Graphic).IsAssignableFrom(type) || typeof(UI.Selectable).IsAssignableFrom(type))
+                AddComponent(typeof(RectTransform));
             Component c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             c.Refresh();

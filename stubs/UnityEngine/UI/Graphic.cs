@@ -19,7 +19,7 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform
         {
-            get { return transform as RectTransform ?? GetComponent<RectTransform>(); }
+            get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform>(); }
         }
     }
 
