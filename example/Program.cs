@@ -15,16 +15,11 @@ public static class Program
         // Start-up: Awake/Start, the guide's 1 s timer and its Next button (0.5 s later).
         Engine.Run(2);
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
-            string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0)
-                continue;
-            if (a[0] == "quit")
-                break;
             try
             {
-                Command(a);
+                Command(line);
             }
             catch (Exception e)
             {
@@ -34,8 +29,12 @@ public static class Program
         Engine.Focus(false);
     }
 
-    static void Command(string[] a)
+    // One command line (all but quit); tests play the issues' commands through it.
+    public static void Command(string line)
     {
+        string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (a.Length == 0)
+            return;
         switch (a[0])
         {
             case "click":

@@ -186,6 +186,7 @@ public class HB_Withdraw_Panel : LL_BaseMehod
             if (v == "1")
             {
                 GameManagerData.gameSave.Cash_Num++;
+                GameManagerData.gameSave.Accumulate_Cash_Num++;
                 AdControl.Instance.TimesPoint("tx_suc", string.Format("{0}，{1}", GameManagerData.gameSave.Cash_Num, currKey));
 
                 GameManagerData.gameSave.MoneyDic[Chose_Num]++;
@@ -263,6 +264,7 @@ public class HB_Withdraw_Panel : LL_BaseMehod
             else if (v.Contains("213"))
             {
                 GameManagerData.gameSave.Cash_Num++;
+                GameManagerData.gameSave.Accumulate_Cash_Num++;
                 AdControl.Instance.TimesPoint("tx_suc", string.Format("{0}，{1}", GameManagerData.gameSave.Cash_Num, currKey));
 
                 GameManagerData.gameSave.MoneyDic[Chose_Num]++;
