@@ -30,7 +30,7 @@ public static class MainScene
     {
         "Knapsack.Current_Open", "PlayerControl.Troll_The_Fish", "GameManager.AutoMoveTrans", "GameManager.GuideMoveTrans",
         "Singn_Panel.Today_SignReward", "GuideView.rect", "GuideView.im", "FishScript.Pond_Width_Height",
-        "FishInTank_Script.Pond_Width_Height", "People_Lock.The_Next_Lock"
+        "FishInTank_Script.Pond_Width_Height", "People_Lock.The_Next_Lock", "Map_Panel.map_Prefab"
     };
 
     // Fields whose parent the code shows and hides: they get a holder named after the field.
@@ -51,7 +51,8 @@ public static class MainScene
         "Singn_Prefabs.Type_Cash", "Singn_Prefabs.Type_HB", "Singn_Prefabs.Chose_Hint", "Singn_Prefabs.AlreadyGet",
         "Singn_Prefabs.Black_Mask", "Map_Prefabs.Chose_Scene_Btn", "Map_Prefabs.Current_ID", "Map_Prefabs.ChoseBg",
         "Map_Panel.LoadingPanel", "Aquarium_Panel.pop_up", "FishTank_Prefabs.FishTank_Btn", "FishTank_Prefabs.Fish_Img",
-        "Task_Panel.Light", "Task_Panel.Point_Anim", "Toggle_Cash.Cash_Money_Third_Trans", "DragScript.Light_Img"
+        "Task_Panel.Light", "Task_Panel.Point_Anim", "RMB_Cash_Panel.Withdraw_condition", "RMB_Cash_Panel.GuideBg",
+        "Toggle_Cash.Cash_Money_Third_Trans", "DragScript.Light_Img"
     };
 
     // Components a script finds on its own object.
@@ -117,6 +118,8 @@ public static class MainScene
         mainUI.FishBoom_Coming = coming.GetComponent<Animator>();
 
         gm.playerControls = anglers;
+        // The scene's normal pace, as Fish_Boom_Method_One restores it after a boom.
+        fishManager.Fish_Stamina = 0.5f;
         fishManager.playerControl = anglers[0];
         fishManager.people_Locks = locks;
         foreach (Transform r in sceneRoots)
@@ -191,6 +194,7 @@ public static class MainScene
         sceneRoots.Add(go.transform);
         PlayerControl pc = go.GetComponent<PlayerControl>();
         pc.Anim = Node("Anim", go.transform, typeof(SkeletonGraphic)).GetComponent<SkeletonGraphic>();
+        pc.Anim.timeScale = 0.5f;
         pc.Bone10 = Node("Bone10", pc.Anim.transform).transform;
         pc.FishRod = Node("FishRod", go.transform, typeof(Image)).transform;
         pc.fishingRod = Node("fishingRod", pc.FishRod, typeof(SkeletonGraphic), typeof(FishingRod)).GetComponent<FishingRod>();
@@ -405,6 +409,13 @@ public static class MainScene
             }
             map.map_Prefab = map.Content.GetChild(1).GetComponent<Map_Prefabs>();
         }
+        HB_Withdraw_Panel withdraw = ctx[t] as HB_Withdraw_Panel;
+        if (withdraw != null)
+        {
+            // The tiers' toggles belong to the panel's toggle group.
+            foreach (Toggle_Cash tier in withdraw.toggles)
+                tier.toggle_self.group = withdraw.toggleGroup;
+        }
         ExplainUI explain = ctx[t] as ExplainUI;
         if (explain != null)
             Node("Line0", explain.Content, typeof(Text));
@@ -413,7 +424,12 @@ public static class MainScene
             Node("Hole", two.Black_Bg.transform, typeof(Image));
         Aquarium_Panel aquarium = ctx[t] as Aquarium_Panel;
         if (aquarium != null)
+        {
             aquarium.Fish_Pond.sizeDelta = aquarium.Recttt.sizeDelta = new Vector2(600, 800);
+            // The fish detail pop-up holds its image, texts and close button.
+            foreach (Component part in new Component[] { aquarium.pop_Fish_Img, aquarium.pop_Describe, aquarium.pop_Close_Btn, aquarium.Title_TXT, aquarium.RMB_Money })
+                part.transform.SetParent(aquarium.pop_up, false);
+        }
         return go;
     }
 

@@ -12,6 +12,8 @@ public static class Program
         Console.OutputEncoding = Encoding.UTF8;
         Console.InputEncoding = Encoding.UTF8;
         MainScene.Build();
+        // As Unity does at launch, the application gains focus once.
+        Engine.Focus(true);
         // Start-up: Awake/Start, the guide's 1 s timer and its Next button (0.5 s later).
         Engine.Run(2);
         string line;

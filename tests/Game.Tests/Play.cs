@@ -17,6 +17,9 @@ public static class Play
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
         UnityEngine.Random.InitState(1);
+        // A new process starts with these; Init keeps them when no save file is there.
+        GameManagerData.gameSave = new MyGameSave();
+        UmengUtill.umengSave = new UmengSave();
         Restart(s =>
         {
             s.FinishGuide = guideDone;
@@ -44,6 +47,7 @@ public static class Play
     static void Boot()
     {
         MainScene.Build();
+        Engine.Focus(true);
         Engine.Run(2);
     }
 

@@ -31,8 +31,14 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] protected bool m_IsOn;
-        private ToggleGroup m_Group;
+        [SerializeField] private ToggleGroup m_Group;
         private ToggleEvent m_OnValueChanged = new ToggleEvent();
+
+        // A copied toggle joins the group its serialized reference names.
+        void OnEnable()
+        {
+            group = m_Group;
+        }
 
         public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
