@@ -57,7 +57,6 @@ public class MyGameSave
     public Dictionary<string, Dictionary<string, float>> record_Cash = new Dictionary<string, Dictionary<string, float>>();
     public Dictionary<int, int> MoneyDic = new Dictionary<int, int>();
     public int RMB_Config_ID;
-    public int RMB_Award_Num;
 
     // Daily values (reset by GameTime.GameClock on a new day)
     public DateTime LastLoginTimes;

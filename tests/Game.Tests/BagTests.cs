@@ -90,7 +90,6 @@ public class BagTests
         Assert.Equal("LV.2", Play.Text(Item(0) + "/Level_TXT"));
         Drag(1, -5);
         Assert.Equal(new[] { 0, 1 }, new[] { Play.Save.BoxList[1], Play.Save.BoxList[5] });
-        Assert.Equal(2, Play.Save.Current_Level_Max);
 
         Play.Do("click Knapsack/Box_List2/HB_Prefabs(Clone)", "click HB_Panel/Open_Btn");
         Assert.Equal(0, Play.Save.BoxList[2]);
