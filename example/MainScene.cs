@@ -19,10 +19,10 @@ public static class MainScene
     // Sizes of the scene lists the code indexes ("Class.field").
     static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
     {
-        { "Knapsack.Box_List", 16 }, { "Pond_Control.Produce_Points", 3 }, { "Line_Script.Look_Points", 4 },
-        { "FishingRod.Rod_Curve_Degree", 4 }, { "HB_Withdraw_Panel.toggles", 6 }, { "GameManager.AudioClipArray", 9 },
-        { "Map_Prefabs.Fish_Images", 6 }, { "Aquarium_Panel.fishTank_Prefabs", 30 }, { "BubblesControl.Bubbles", 3 },
-        { "CloudControl.Clouds", 2 }, { "ShadowFish.Shadows", 2 }
+        { "Knapsack.Box_List", 16 }, { "Pond_Control.Produce_Points", 3 }, { "FishingRod.Rod_Curve_Degree", 4 },
+        { "HB_Withdraw_Panel.toggles", 6 }, { "GameManager.AudioClipArray", 9 }, { "Map_Prefabs.Fish_Images", 6 },
+        { "Aquarium_Panel.fishTank_Prefabs", 30 }, { "BubblesControl.Bubbles", 3 }, { "CloudControl.Clouds", 2 },
+        { "ShadowFish.Shadows", 2 }
     };
 
     // Set while the game runs (or by Build itself), never by the scene.
@@ -30,7 +30,7 @@ public static class MainScene
     {
         "Knapsack.Current_Open", "PlayerControl.Troll_The_Fish", "GameManager.AutoMoveTrans", "GameManager.GuideMoveTrans",
         "Singn_Panel.Today_SignReward", "GuideView.rect", "GuideView.im", "FishScript.Pond_Width_Height",
-        "FishInTank_Script.Pond_Width_Height", "People_Lock.The_Next_Lock", "Map_Panel.map_Prefab"
+        "People_Lock.The_Next_Lock", "Map_Panel.map_Prefab"
     };
 
     // Fields whose parent the code shows and hides: they get a holder named after the field.
@@ -43,16 +43,15 @@ public static class MainScene
     // Hidden until the code shows them.
     static readonly HashSet<string> Hidden = new HashSet<string>
     {
-        "Main_UI.Double_T2", "Main_UI.FishBoom_BeQuickly", "Main_UI.CanCash", "Main_UI.Task_Hint", "Main_UI.index_3",
+        "Main_UI.Double_T2", "Main_UI.FishBoom_BeQuickly", "Main_UI.CanCash", "Main_UI.index_3",
         "Main_UI.Double_Times_TXT", "Knapsack.Auto_Effct", "Knapsack.Auto_T2", "Knapsack.Auto_Time_TXT",
         "Pop_Up_Panel.Finger", "Pop_Up_Panel.Point_Anim", "Pop_Up_Panel.Eff_Ident_tuowei", "Pond_Control.Figer_Dontmove_",
         "People_Lock.Figer_Dontmove", "PlayerControl.FishComing_Effct", "MystertiousBox.rmb_", "MystertiousBox.hb_",
         "Guide_Panel.Lead_UI", "Guide_Two.Lead_UI", "Guide_Two.Finger", "Guide_Two.Finger_2", "Singn_Panel.IsGetMask_Btn",
         "Singn_Prefabs.Type_Cash", "Singn_Prefabs.Type_HB", "Singn_Prefabs.Chose_Hint", "Singn_Prefabs.AlreadyGet",
-        "Singn_Prefabs.Black_Mask", "Map_Prefabs.Chose_Scene_Btn", "Map_Prefabs.Current_ID", "Map_Prefabs.ChoseBg",
-        "Map_Panel.LoadingPanel", "Aquarium_Panel.pop_up", "FishTank_Prefabs.FishTank_Btn", "FishTank_Prefabs.Fish_Img",
-        "Task_Panel.Light", "Task_Panel.Point_Anim", "RMB_Cash_Panel.Withdraw_condition", "RMB_Cash_Panel.GuideBg",
-        "Toggle_Cash.Cash_Money_Third_Trans", "DragScript.Light_Img"
+        "Singn_Prefabs.Black_Mask", "Map_Prefabs.Chose_Scene_Btn", "Map_Panel.LoadingPanel", "Aquarium_Panel.pop_up",
+        "FishTank_Prefabs.Fish_Img", "Task_Panel.Light", "RMB_Cash_Panel.Withdraw_condition", "RMB_Cash_Panel.GuideBg",
+        "Toggle_Cash.Cash_Money_Third_Trans"
     };
 
     // Components a script finds on its own object.
@@ -60,7 +59,7 @@ public static class MainScene
     {
         { typeof(GuideView), new[] { typeof(Image) } }, { typeof(Guide_Panel), new[] { typeof(Image) } },
         { typeof(DragScript), new[] { typeof(Image), typeof(Canvas) } }, { typeof(HB_Script), new[] { typeof(Image), typeof(Button) } },
-        { typeof(AutoCollsionFull), new[] { typeof(BoxCollider2D) } }, { typeof(TipPop_HB), new[] { typeof(Canvas) } }
+        { typeof(TipPop_HB), new[] { typeof(Canvas) } }
     };
 
     static readonly string[] StubSpaces = { "UnityEngine", "Spine", "DG", "UniRx", "Obi", "PathologicalGames", "BayatGames", "EasyExcel" };
@@ -84,7 +83,7 @@ public static class MainScene
         Main_UI mainUI = Root<Main_UI>(scene, 0, 0);
         Knapsack knapsack = Root<Knapsack>(scene, 0, -400);
         Root<Pop_Up_Panel>(scene, 0, 0);
-        Root<GM_UI>(scene, 465, 0);
+        GM_UI gmUI = Root<GM_UI>(scene, 465, 0);
         UIRoot uiRoot = Root<UIRoot>(scene, 0, 0);
         uiRoot.GetComponent<RectTransform>().sizeDelta = new Vector2(720, 1280);
         Root<AudioManager>(scene, 0, 0);
@@ -96,11 +95,11 @@ public static class MainScene
         for (int i = 1; i < Anglers; i++)
             locks.Add(Lock(i + 1, anglers[i], locks.Count > 0 ? locks[locks.Count - 1] : null));
 
-        MystertiousBox box = Root<MystertiousBox>(scene, 500, 300);
+        Root<MystertiousBox>(scene, 500, 300);
         Root<Sence_Control>(scene, 0, 0);
-        Root<CloudControl>(scene, 0, 600);
+        CloudControl clouds = Root<CloudControl>(scene, 0, 600);
         Root<BubblesControl>(scene, 0, 0);
-        Root<ShadowFish>(scene, 0, 100);
+        ShadowFish shadows = Root<ShadowFish>(scene, 0, 100);
         Root<MainGame>(scene, 0, 0);
 
         // Sky fish fall through the lake surface (spray).
@@ -139,10 +138,9 @@ public static class MainScene
             knapsack.Box_List[i].localPosition = new Vector3(-150 + 100 * (i % 4), 150 - 100 * (i / 4));
         for (int i = 0; i < 2; i++)
         {
-            scene[typeof(CloudControl)].GetComponent<CloudControl>().Clouds[i].localPosition = new Vector3(i == 0 ? -300 : 300, 0);
-            scene[typeof(ShadowFish)].GetComponent<ShadowFish>().Shadows[i].localPosition = new Vector3(i == 0 ? -200 : 200, 0);
+            clouds.Clouds[i].localPosition = new Vector3(i == 0 ? -300 : 300, 0);
+            shadows.Shadows[i].localPosition = new Vector3(i == 0 ? -200 : 200, 0);
         }
-        GM_UI gmUI = scene[typeof(GM_UI)].GetComponent<GM_UI>();
         Node("Label", Node("Text", gmUI.Advertising_Btn.transform).transform, typeof(Text));
         gmUI.Pro_Num.text = "0";
 
@@ -288,11 +286,10 @@ public static class MainScene
                 }
                 else if (elem != null)
                 {
-                    int n;
-                    if (!Counts.TryGetValue(key, out n) || (v != null && ((ICollection)v).Count > 0))
-                        n = v == null ? 0 : -1;
-                    if (n < 0)
+                    if (v != null && (!Counts.ContainsKey(key) || ((ICollection)v).Count > 0))
                         continue;
+                    int n;
+                    Counts.TryGetValue(key, out n);
                     IList list = ft.IsArray ? (IList)Array.CreateInstance(elem, n) : (IList)Activator.CreateInstance(ft);
                     for (int i = 0; i < n; i++)
                     {
@@ -345,15 +342,12 @@ public static class MainScene
             return null;
         if (Held.Contains(key))
         {
-            GameObject holder = Node(name, parent, typeof(Image));
-            if (Hidden.Contains(key))
-                holder.SetActive(false);
-            parent = holder.transform;
+            parent = Node(name, parent, typeof(Image)).transform;
             name = ft == typeof(Transform) || ft == typeof(GameObject) ? "Image" : ft.Name;
         }
         GameObject go = Node(name, parent);
-        if (Hidden.Contains(key) && !Held.Contains(key))
-            go.SetActive(false);
+        if (Hidden.Contains(key))
+            (Held.Contains(key) ? parent.gameObject : go).SetActive(false);
         if (ft == typeof(GameObject) || ft == typeof(Transform) || ft == typeof(RectTransform))
         {
             go.AddComponent<Image>();
@@ -364,16 +358,21 @@ public static class MainScene
 
     static Component Add(GameObject go, Type t, Dictionary<Type, Component> ctx, int depth)
     {
+        Component c = AddWithBeside(go, t);
+        if (IsGame(t))
+            Fill(c, ctx, depth + 1);
+        return c;
+    }
+
+    static Component AddWithBeside(GameObject go, Type t)
+    {
         Type[] beside;
         if (Beside.TryGetValue(t, out beside))
         {
             foreach (Type b in beside)
                 go.AddComponent(b);
         }
-        Component c = go.AddComponent(t);
-        if (IsGame(t))
-            Fill(c, ctx, depth + 1);
-        return c;
+        return go.AddComponent(t);
     }
 
     // A panel prefab "UI/<Class>": the panel, a CanvasGroup and its filled fields.
@@ -382,13 +381,7 @@ public static class MainScene
         GameObject go = Node(t.Name, null);
         go.GetComponent<RectTransform>().sizeDelta = new Vector2(720, 1280);
         Dictionary<Type, Component> ctx = new Dictionary<Type, Component>();
-        Type[] beside;
-        if (Beside.TryGetValue(t, out beside))
-        {
-            foreach (Type b in beside)
-                go.AddComponent(b);
-        }
-        ctx[t] = go.AddComponent(t);
+        ctx[t] = AddWithBeside(go, t);
         go.AddComponent<CanvasGroup>();
         Fill(ctx[t], ctx, 0);
         Task_Panel task = ctx[t] as Task_Panel;

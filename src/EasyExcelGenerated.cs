@@ -27,7 +27,6 @@ namespace EasyExcelGenerated
 
     public class All_Fish_Config
     {
-        public int ID;
         public string F_Name;
         public string F_Prefab_Name;
         public string spine_Name;
@@ -74,9 +73,9 @@ namespace EasyExcelGenerated
         public float Exp;
     }
 
+    // No column is read (the list is loaded, never used).
     public class Pig_Coefficient_Config
     {
-        public int ID;
     }
 
     public class RMB_Config
@@ -105,9 +104,9 @@ namespace EasyExcelGenerated
         public string Name;
     }
 
+    // No column is read (the list is loaded, never used).
     public class Fish_Left_Config
     {
-        public int ID;
     }
 
     public class Indent_Reward_Config

@@ -4,8 +4,7 @@ namespace GameTime
 {
     public enum GameUseTime
     {
-        ServerTime,
-        LocalTime
+        ServerTime
     }
 
     /// <summary>
@@ -14,12 +13,9 @@ namespace GameTime
     /// </summary>
     public static class GameClock
     {
-        public static GameUseTime UseTime;
-
         public static void Init(GameUseTime useTime)
         {
-            // No time server here, so both kinds read the local clock.
-            UseTime = useTime;
+            // No time server here, so the local clock is read.
             MyGameSave save = GameManagerData.gameSave;
             if (save.LastLoginTimes.Date >= DateTime.Now.Date)
             {

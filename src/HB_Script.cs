@@ -11,12 +11,7 @@ public class HB_Script : MonoBehaviour
 
     void Start()
     {
-        Button button = GetComponent<Button>();
-        if (button == null)
-        {
-            button = gameObject.AddComponent<Button>();
-        }
-        button.onClick.AddListener(Open_HB);
+        GetComponent<Button>().onClick.AddListener(Open_HB);
     }
 
     void Open_HB()

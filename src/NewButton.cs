@@ -1,5 +1,6 @@
 using UnityEngine.UI;
 
+// The game's own button type: a plain Button.
 public class NewButton : Button
 {
 }

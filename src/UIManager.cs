@@ -6,22 +6,8 @@ using UnityEngine;
 /// Opens the panels: each "UI/<name>" prefab is loaded once under the root of its UIType and kept
 /// in allUIs by name.
 /// </summary>
-public class UIManager
+public class UIManager : Util.Singleton<UIManager>
 {
-    static UIManager instance;
-
-    public static UIManager Instance
-    {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new UIManager();
-            }
-            return instance;
-        }
-    }
-
     public Dictionary<string, UIBase> allUIs = new Dictionary<string, UIBase>();
 
     /// <summary>

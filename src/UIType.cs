@@ -1,3 +1,4 @@
+// Which root a panel opens under (UIRoot.popupRoot or fixedRoot).
 public enum UIType
 {
     PopUp,

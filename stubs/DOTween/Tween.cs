@@ -5,8 +5,6 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
     public enum Ease { Linear, InExpo, OutQuad, OutCubic, OutBack }
 
     public enum LoopType { Restart, Yoyo }
@@ -17,28 +15,26 @@ namespace DG.Tweening
     {
         static readonly List<Tween> active = new List<Tween>();
 
-        internal UnityEngine.Object target;
-        internal float duration;
+        UnityEngine.Object target;
+        float duration;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal TweenCallback onComplete;
+        internal Action onComplete;
         Action begin;
         Action<float> apply;
         float elapsed;
-        bool started, dead;
+        bool started;
+        internal bool dead;
 
         static Tween()
         {
             Engine.Tick += Update;
         }
 
-        internal static T Add<T>(T t, UnityEngine.Object target, float duration, Action begin, Action<float> apply) where T : Tween
+        internal static Tween Add(UnityEngine.Object target, float duration, Action begin, Action<float> apply)
         {
-            t.target = target;
-            t.duration = duration;
-            t.begin = begin;
-            t.apply = apply;
+            Tween t = new Tween { target = target, duration = duration, begin = begin, apply = apply };
             active.Add(t);
             return t;
         }
@@ -68,7 +64,11 @@ namespace DG.Tweening
             elapsed += dt;
             if (duration <= 0 || (loops >= 0 && elapsed >= duration * loops - 1e-4f))
             {
-                Finish();
+                // A Yoyo with an even number of legs ends where it started.
+                apply(loopType == LoopType.Yoyo && loops % 2 == 0 ? 0f : 1f);
+                dead = true;
+                if (onComplete != null)
+                    onComplete();
                 return;
             }
             int leg = (int)(elapsed / duration);
@@ -76,29 +76,6 @@ namespace DG.Tweening
             if (loopType == LoopType.Yoyo && leg % 2 == 1)
                 k = 1 - k;
             apply(Eval(k));
-        }
-
-        void Finish()
-        {
-            if (!started)
-            {
-                started = true;
-                begin();
-            }
-            // A Yoyo with an even number of legs ends where it started.
-            apply(loopType == LoopType.Yoyo && loops % 2 == 0 ? 0f : 1f);
-            dead = true;
-            if (onComplete != null)
-                onComplete();
-        }
-
-        internal void DoKill(bool complete)
-        {
-            if (dead)
-                return;
-            if (complete && target != null)
-                Finish();
-            dead = true;
         }
 
         float Eval(float k)
@@ -121,29 +98,22 @@ namespace DG.Tweening
         }
     }
 
-    public class Tweener : Tween
-    {
-    }
-
-    public class Sequence : Tween
-    {
-    }
-
     public static class TweenSettingsExtensions
     {
+        // Every caller kills without completing: the tween just stops.
         public static void Kill(this Tween t, bool complete = false)
         {
             if (t != null)
-                t.DoKill(complete);
+                t.dead = true;
         }
 
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        public static Tween SetEase(this Tween t, Ease ease)
         {
             t.ease = ease;
             return t;
         }
 
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+        public static Tween SetLoops(this Tween t, int loops, LoopType loopType = LoopType.Restart)
         {
             t.loops = loops;
             t.loopType = loopType;
@@ -151,12 +121,12 @@ namespace DG.Tweening
         }
 
         // Time.timeScale is not modelled, so independent update changes nothing here.
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
+        public static Tween SetUpdate(this Tween t, bool isIndependentUpdate)
         {
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static Tween OnComplete(this Tween t, Action action)
         {
             t.onComplete = action;
             return t;

@@ -1,4 +1,4 @@
-// Stand-in for Obi Rope (Obi): the rope and its length cursor, no simulation.
+// Stand-in for Obi Rope (Obi): the rope and its length cursor, no simulation (nothing reads the length).
 using UnityEngine;
 
 namespace Obi
@@ -9,11 +9,8 @@ namespace Obi
 
     public class ObiRopeCursor : MonoBehaviour
     {
-        public float length;
-
         public void ChangeLength(float newLength)
         {
-            length = newLength;
         }
     }
 }

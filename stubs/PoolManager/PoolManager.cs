@@ -13,16 +13,12 @@ namespace PathologicalGames
     {
         public SpawnPool Create(string poolName)
         {
-            SpawnPool pool = new GameObject(poolName).AddComponent<SpawnPool>();
-            pool.poolName = poolName;
-            return pool;
+            return new GameObject(poolName).AddComponent<SpawnPool>();
         }
     }
 
     public class SpawnPool : MonoBehaviour
     {
-        public string poolName = "";
-
         // Live instance -> its prefab, and the despawned copies waiting per prefab.
         readonly Dictionary<Transform, Transform> spawned = new Dictionary<Transform, Transform>();
         readonly Dictionary<Transform, List<Transform>> idle = new Dictionary<Transform, List<Transform>>();
@@ -62,7 +58,7 @@ namespace PathologicalGames
             Transform prefab;
             if (instance == null || !spawned.TryGetValue(instance, out prefab))
             {
-                Debug.LogWarning("SpawnPool " + poolName + ": " + (instance == null ? "null" : instance.name) + " was not spawned here");
+                Debug.LogWarning("SpawnPool " + name + ": " + (instance == null ? "null" : instance.name) + " was not spawned here");
                 return;
             }
             spawned.Remove(instance);

@@ -20,9 +20,7 @@ namespace BayatGames.SaveGamePro
 
         public static void Save<T>(string identifier, T obj)
         {
-            string path = PathOf(identifier);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, JsonConvert.SerializeObject(obj, Formatting.Indented, Settings));
+            File.WriteAllText(PathOf(identifier), JsonConvert.SerializeObject(obj, Formatting.Indented, Settings));
         }
 
         public static T Load<T>(string identifier)
@@ -31,16 +29,6 @@ namespace BayatGames.SaveGamePro
             if (!File.Exists(path))
                 return default(T);
             return JsonConvert.DeserializeObject<T>(File.ReadAllText(path), Settings);
-        }
-
-        public static bool Exists(string identifier)
-        {
-            return File.Exists(PathOf(identifier));
-        }
-
-        public static void Delete(string identifier)
-        {
-            File.Delete(PathOf(identifier));
         }
     }
 }

@@ -9,14 +9,11 @@ public class WeChatContral : ControlsBase<WeChatContral>
 {
     public class DynRow
     {
-        public string projectId;
         public int coefficientType;
         public string ecpmInterval;
         public float coefficientValue;
         public double maxValue;
         public float minValue;
-        public string createdAt;
-        public string updatedAt;
     }
 
     public class WithdrawRecord

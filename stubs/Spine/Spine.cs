@@ -1,34 +1,29 @@
 // Stand-in for the Spine runtime (Spine, Spine.Unity): animation tracks with timed Complete events, nothing drawn.
-using System.Collections.Generic;
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Spine
 {
-    public class Animation
-    {
-        public string Name;
-        public float Duration;
-    }
-
     public class TrackEntry
     {
-        public Animation Animation;
-        public bool Loop;
-        public float TrackTime;
+        // Every animation lasts this long (before SkeletonGraphic.timeScale).
+        const float Length = 1f;
 
-        public event AnimationState.TrackEntryDelegate Complete;
+        internal bool loop;
+        float time;
+
+        public event Action<TrackEntry> Complete;
 
         // Complete fires each time the track time passes a multiple of the length (once if not looping).
         internal void Advance(float dt)
         {
-            float length = Animation.Duration;
-            float before = TrackTime;
-            TrackTime += dt;
-            if (length <= 0 || (!Loop && before >= length))
+            float before = time;
+            time += dt;
+            if (!loop && before >= Length)
                 return;
-            int passed = (int)(TrackTime / length) - (int)(before / length);
-            if (!Loop && passed > 1)
+            int passed = (int)(time / Length) - (int)(before / Length);
+            if (!loop && passed > 1)
                 passed = 1;
             for (int i = 0; i < passed; i++)
             {
@@ -38,31 +33,22 @@ namespace Spine
         }
     }
 
+    // Every caller plays on track 0, so one track is kept.
     public class AnimationState
     {
-        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
+        TrackEntry current;
 
-        readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
-
-        // A new entry replaces the one on its track; the old one fires no more.
+        // A new entry replaces the current one; the old one fires no more.
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            TrackEntry e = new TrackEntry
-            {
-                Animation = new Animation { Name = animationName, Duration = Spine.Unity.SkeletonGraphic.DefaultLength },
-                Loop = loop
-            };
-            tracks[trackIndex] = e;
-            return e;
+            current = new TrackEntry { loop = loop };
+            return current;
         }
 
         internal void Update(float dt)
         {
-            foreach (KeyValuePair<int, TrackEntry> t in new List<KeyValuePair<int, TrackEntry>>(tracks))
-            {
-                if (tracks.TryGetValue(t.Key, out TrackEntry now) && now == t.Value)
-                    t.Value.Advance(dt);
-            }
+            if (current != null)
+                current.Advance(dt);
         }
     }
 }
@@ -75,10 +61,8 @@ namespace Spine.Unity
 
     public class SkeletonGraphic : Graphic
     {
-        public static float DefaultLength = 1f;
-
-        public SkeletonDataAsset skeletonDataAsset;
         public float timeScale = 1f;
+        public SkeletonDataAsset skeletonDataAsset;
 
         AnimationState state = new AnimationState();
 

@@ -157,15 +157,6 @@ namespace UniRx
         T value;
         readonly List<IObserver<T>> observers = new List<IObserver<T>>();
 
-        public ReactiveProperty()
-        {
-        }
-
-        public ReactiveProperty(T initialValue)
-        {
-            value = initialValue;
-        }
-
         public T Value
         {
             get { return value; }

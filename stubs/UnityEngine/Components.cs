@@ -18,9 +18,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         Sprite()
         {
@@ -28,7 +26,7 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture == null ? "" : texture.name };
+            return new Sprite { rect = rect, name = texture == null ? "" : texture.name };
         }
     }
 
@@ -59,23 +57,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = clip != null;
         }
 
         public void Stop()
         {
-            isPlaying = false;
-        }
-
-        internal override void LiveChanged(bool on)
-        {
-            if (!on)
-                isPlaying = false;
         }
     }
 
@@ -88,32 +76,12 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     // Screen and world coordinates are the same here.
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                foreach (Component c in Engine.components)
-                {
-                    if (c is Camera cam && cam.live && cam.CompareTag("MainCamera"))
-                        return cam;
-                }
-                return null;
-            }
-        }
-
         public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            return position;
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return position;
         }
@@ -186,13 +154,11 @@ namespace UnityEngine
         }
     }
 
-    // Play/Stop/isPlaying; a played system stops after `duration` (unless it loops) and then sends
+    // Play/Stop/isPlaying; a played system stops after `duration` and then sends
     // OnParticleSystemStopped to its object. It plays when it becomes active (play on awake).
     public class ParticleSystem : Component
     {
         public float duration = 1f;
-        public bool loop;
-        public bool playOnAwake = true;
         float elapsed;
         bool playing, stopped;
 
@@ -226,7 +192,7 @@ namespace UnityEngine
             if (playing)
             {
                 elapsed += dt;
-                if (!loop && elapsed >= duration - 1e-5f)
+                if (elapsed >= duration - 1e-5f)
                 {
                     playing = false;
                     stopped = true;
@@ -241,12 +207,9 @@ namespace UnityEngine
 
         internal override void LiveChanged(bool on)
         {
-            playing = stopped = false;
-            if (on && playOnAwake)
-            {
-                playing = true;
-                elapsed = 0;
-            }
+            playing = on;
+            stopped = false;
+            elapsed = 0;
         }
     }
 }

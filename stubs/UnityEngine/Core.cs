@@ -47,12 +47,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxEditor = 16
+        WindowsEditor = 7
     }
 
     public static class Application
@@ -98,11 +93,6 @@ namespace UnityEngine
             rng = new System.Random(seed);
         }
 
-        public static float value
-        {
-            get { return (float)rng.NextDouble(); }
-        }
-
         // max excluded.
         public static int Range(int min, int max)
         {
@@ -131,26 +121,12 @@ namespace UnityEngine
             }
         }
 
+        // A missing Sprite or Texture2D is a blank placeholder named after the path; anything else is null.
         public static T Load<T>(string path) where T : Object
         {
-            return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
-        // A missing Sprite or Texture2D is a blank placeholder named after the path; anything else is null.
-        public static Object Load(string path, Type type)
-        {
-            if (assets.TryGetValue(path, out Object a) && !a.destroyed)
-            {
-                if (type.IsInstanceOfType(a))
-                    return a;
-                if (a is GameObject g && typeof(Component).IsAssignableFrom(type))
-                    return g.GetComponent(type);
-            }
+            Type type = typeof(T);
+            if (assets.TryGetValue(path, out Object a) && !a.destroyed && a is T t)
+                return t;
             if (type != typeof(Sprite) && type != typeof(Texture2D))
                 return null;
             string key = type.Name + ":" + path;
@@ -158,10 +134,9 @@ namespace UnityEngine
             {
                 Texture2D tex = new Texture2D(1, 1) { name = path };
                 blank = type == typeof(Texture2D) ? tex : Sprite.Create(tex, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
-                blank.name = path;
                 blanks[key] = blank;
             }
-            return blank;
+            return (T)blank;
         }
     }
 
@@ -171,11 +146,7 @@ namespace UnityEngine
         DontRequireReceiver
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
 
@@ -185,23 +156,22 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
+    public sealed class WaitForFixedUpdate
     {
     }
 
     // Driven by SceneManager.LoadSceneAsync; a coroutine yielding it waits until isDone.
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public float progress;
         public bool isDone;
         public bool allowSceneActivation = true;
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int frame;
         internal double until;

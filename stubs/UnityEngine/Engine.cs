@@ -124,11 +124,8 @@ namespace UnityEngine
         // Destroys every scene object and forgets pending calls; registered prefabs stay.
         public static void Clear()
         {
-            foreach (GameObject g in objects.ToArray())
-            {
-                if (!g.destroyed && g.transform.m_Parent is null && !g.isAsset)
-                    DestroyNow(g);
-            }
+            foreach (GameObject g in Roots)
+                DestroyNow(g);
             objects.Clear();
             components.Clear();
             colliders.Clear();
@@ -194,21 +191,6 @@ namespace UnityEngine
             return t is null ? null : t.gameObject;
         }
 
-        // GameObject.Find: "name", "a/b" (ending there) or "/a/b" (from a root).
-        internal static bool PathMatches(GameObject g, string path)
-        {
-            bool rooted = path.StartsWith("/");
-            string[] parts = path.Trim('/').Split('/');
-            Transform t = g.transform;
-            for (int i = parts.Length - 1; i >= 0; i--)
-            {
-                if (t is null || t.gameObject.name != parts[i])
-                    return false;
-                t = t.m_Parent;
-            }
-            return !rooted || t is null;
-        }
-
         public static void Focus(bool focus)
         {
             foreach (Component c in components.ToArray())
@@ -242,15 +224,11 @@ namespace UnityEngine
                 Kill(go);
                 go.transform.Detach();
             }
-            else if (o is Transform)
-                Debug.LogError("Destroying the transform component is not allowed.");
             else if (o is Component c)
             {
                 Kill(c);
                 c.gameObject.components.Remove(c);
             }
-            else
-                o.destroyed = true;
         }
 
         static void Kill(GameObject go)
@@ -346,7 +324,6 @@ namespace UnityEngine
                 return null;
             }
             Coroutine co = new Coroutine { owner = owner, routine = routine };
-            co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
             return co;
@@ -370,41 +347,30 @@ namespace UnityEngine
             }
         }
 
-        // Runs the routine (and the routines it yields) up to its next wait.
+        // Runs the routine up to its next wait.
         static void Advance(Coroutine co)
         {
-            while (!co.done && co.stack.Count > 0)
+            bool more;
+            try
             {
-                IEnumerator e = co.stack.Peek();
-                bool more;
-                try
-                {
-                    more = e.MoveNext();
-                }
-                catch (Exception ex)
-                {
-                    Debug.LogException(ex);
-                    break;
-                }
-                if (co.done)
-                    return;
-                if (!more)
-                {
-                    co.stack.Pop();
-                    continue;
-                }
-                object y = e.Current;
-                if (y is IEnumerator sub)
-                {
-                    co.stack.Push(sub);
-                    continue;
-                }
-                co.wait = y;
-                co.frame = Time.frameCount;
-                co.until = y is WaitForSeconds w ? now + w.seconds : 0;
+                more = co.routine.MoveNext();
+            }
+            catch (Exception ex)
+            {
+                Debug.LogException(ex);
+                more = false;
+            }
+            if (co.done)
+                return;
+            if (!more)
+            {
+                co.done = true;
                 return;
             }
-            co.done = true;
+            object y = co.routine.Current;
+            co.wait = y;
+            co.frame = Time.frameCount;
+            co.until = y is WaitForSeconds w ? now + w.seconds : 0;
         }
 
         static bool Ready(Coroutine co)
@@ -415,8 +381,6 @@ namespace UnityEngine
                 return now >= co.until - 1e-6;
             if (co.wait is AsyncOperation op)
                 return op.isDone;
-            if (co.wait is Coroutine c)
-                return c.done;
             return true;
         }
 

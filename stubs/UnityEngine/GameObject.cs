@@ -17,18 +17,8 @@ namespace UnityEngine
         // Raised once when the object is destroyed (also through a parent or Engine.Clear).
         internal event Action Destroyed;
 
-        public GameObject() : this("New Game Object", false)
-        {
-        }
-
         public GameObject(string name) : this(name, false)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
         }
 
         internal GameObject(string name, bool rect)
@@ -43,11 +33,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return m_Transform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -103,11 +88,6 @@ namespace UnityEngine
                 c.Refresh();
             foreach (Transform t in m_Transform.children.ToArray())
                 t.gameObject.PropagateActive();
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
         }
 
         public T AddComponent<T>() where T : Component
@@ -191,16 +171,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            List<T> list = new List<T>();
-            Collect(list, includeInactive, true);
-            return list.Count > 0 ? list[0] : default(T);
+            T[] all = GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -211,41 +185,22 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
-            Collect(list, includeInactive, false);
+            Collect(list, includeInactive);
             return list.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; !(t is null); t = t.m_Parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            return default(T);
-        }
-
         // Depth first, this object first.
-        void Collect<T>(List<T> list, bool includeInactive, bool first)
+        void Collect<T>(List<T> list, bool includeInactive)
         {
             if (!includeInactive && !ActiveChain)
                 return;
             foreach (Component c in components)
             {
                 if (c is T t)
-                {
                     list.Add(t);
-                    if (first)
-                        return;
-                }
             }
             foreach (Transform child in m_Transform.children)
-            {
-                child.gameObject.Collect(list, includeInactive, first);
-                if (first && list.Count > 0)
-                    return;
-            }
+                child.gameObject.Collect(list, includeInactive);
         }
 
         public void SendMessage(string methodName)
@@ -256,11 +211,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             SendMessage(methodName, null, options);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
         // Calls the method (private included) on every script of this object; inactive objects get none.
@@ -277,16 +227,6 @@ namespace UnityEngine
             }
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject g in Engine.objects)
-            {
-                if (!g.destroyed && g.activeInHierarchy && Engine.PathMatches(g, name))
-                    return g;
-            }
-            return null;
         }
 
         internal void RaiseDestroyed()

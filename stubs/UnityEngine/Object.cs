@@ -25,11 +25,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID()
-        {
-            return id;
-        }
-
         public override bool Equals(object other)
         {
             return ReferenceEquals(this, other);
@@ -78,17 +73,6 @@ namespace UnityEngine
                 Engine.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-                Engine.DestroyNow(obj);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Clone(original, null, true);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return Clone(original, parent, false);
@@ -103,14 +87,7 @@ namespace UnityEngine
         {
             if (IsNull(original))
                 throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src is null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.id = ++lastId;
-                copy.name = original.name + "(Clone)";
-                return (T)copy;
-            }
+            GameObject src = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CopyTree(src, map);
             foreach (KeyValuePair<Object, Object> pair in map)

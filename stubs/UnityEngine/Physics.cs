@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class Collider : Behaviour
     {
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
@@ -17,7 +16,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
     }
 
@@ -28,7 +26,6 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point;
         public float distance;
         public Collider collider;
 
@@ -42,13 +39,7 @@ namespace UnityEngine
     {
         public static int NameToLayer(string layerName)
         {
-            switch (layerName)
-            {
-                case "Default": return 0;
-                case "UI": return 5;
-                case "Fish": return 8;
-                default: return -1;
-            }
+            return layerName == "Fish" ? 8 : -1;
         }
     }
 
@@ -75,7 +66,7 @@ namespace UnityEngine
                 if (t >= 0 && t <= maxDistance && (!hit || t < hitInfo.distance))
                 {
                     hit = true;
-                    hitInfo = new RaycastHit { point = origin + d * t, distance = t, collider = b };
+                    hitInfo = new RaycastHit { distance = t, collider = b };
                 }
             }
             return hit;

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine): Transform and RectTransform, the hierarchy and its composed world values.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component, IEnumerable
+    public partial class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -75,16 +74,6 @@ namespace UnityEngine
             get { return rotation * Vector3.up; }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = m_Position + m_Rotation * Vector3.Scale(m_Scale, p);
@@ -108,11 +97,6 @@ namespace UnityEngine
         {
             get { return m_Parent; }
             set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get { return m_Parent is null ? this : m_Parent.root; }
         }
 
         public void SetParent(Transform p)
@@ -176,21 +160,6 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; !(t is null); t = t.m_Parent)
-            {
-                if (ReferenceEquals(t, p))
-                    return true;
-            }
-            return false;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return m_Parent is null ? 0 : m_Parent.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent is null)
@@ -200,19 +169,9 @@ namespace UnityEngine
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 

@@ -1,5 +1,4 @@
 using System;
-using BayatGames.SaveGamePro;
 using Xunit;
 
 public class BagTests
@@ -53,10 +52,7 @@ public class BagTests
         Assert.Equal(20, Play.Save.CanAdd_Fish_Num);
 
         // Offline for 25 minutes with 10 left: 10 + 25 passes 20, so it fills up to 20.
-        Play.Save.CanAdd_Fish_Num = 10;
-        Play.Save.LastLoginTimes = DateTime.Now.AddMinutes(-25);
-        SaveGame.Save("GameSaveFish.dat", Play.Save);
-        Play.Restart(null, false);
+        Play.Away(TimeSpan.FromMinutes(25), s => s.CanAdd_Fish_Num = 10);
         Assert.Equal("20/20", Play.Text("Knapsack/Bar_TXT"));
     }
 

@@ -14,17 +14,10 @@ public class FishingTests
         return n;
     }
 
-    // A new install: the game keeps its save in a static, which an earlier test has filled.
-    static void Start(Action<MyGameSave> edit = null)
-    {
-        GameManagerData.gameSave = new MyGameSave();
-        Play.Start(edit);
-    }
-
     [Fact]
     public void AnglerCatchesAndSellsFishWhilePondStaysStocked()
     {
-        Start();
+        Play.Start();
         int least = int.MaxValue;
         Action count = () => least = Math.Min(least, Fish());
         Engine.Tick += count;
@@ -50,7 +43,7 @@ public class FishingTests
     [Fact]
     public void SalesPayLessNearTheBalanceCapAndNothingPastTheDailyCap()
     {
-        Start(s => { s.lock_People = 5; s.RMB_Cion = 1900001; });
+        Play.Start(s => { s.lock_People = 5; s.RMB_Cion = 1900001; });
         Play.Do("wait 30");
         Assert.True(Play.Save.EXP >= 10);
         Assert.Equal(1900001 + Play.Save.EXP / 5, Play.Save.RMB_Cion);
@@ -66,7 +59,7 @@ public class FishingTests
     [Fact]
     public void UnlockedAnglerJoinsAndFishes()
     {
-        Start();
+        Play.Start();
         Play.Do("click People_Lock2/Lock_Btn");
         Assert.StartsWith("将5鱼合成到", Play.Text("Get_NewPeople/Content"));
         Assert.False(Play.Active("Get_NewPeople/Close_Btn"));
@@ -94,7 +87,7 @@ public class FishingTests
     [Fact]
     public void FullBoomBarSpeedsAnglersUpFor45Seconds()
     {
-        Start(s => s.FishBoom_Number = 95);
+        Play.Start(s => s.FishBoom_Number = 95);
         GameManager gm = GameManager.Instance_;
         Assert.Contains("Double_Btn took no click", Play.Do("click Main_UI/Double_Btn"));
         for (int i = 0; i < 60 && !gm.Fish_Booming; i++)

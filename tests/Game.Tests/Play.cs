@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using BayatGames.SaveGamePro;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,16 @@ public static class Play
             edit(GameManagerData.gameSave);
             GameManagerData.SaveLocalData_LL();
         }
+        Boot();
+    }
+
+    // Focus off (saves), `edit` changes the save, and the game starts again as if the player had been away that long.
+    public static void Away(TimeSpan time, Action<MyGameSave> edit = null)
+    {
+        Engine.Focus(false);
+        edit?.Invoke(Save);
+        Save.LastLoginTimes = DateTime.Now - time;
+        SaveGame.Save("GameSaveFish.dat", Save);
         Boot();
     }
 

@@ -1,6 +1,4 @@
 using System;
-using BayatGames.SaveGamePro;
-using UnityEngine;
 using Xunit;
 
 public class SaveTests
@@ -35,11 +33,7 @@ public class SaveTests
         Assert.Equal("+100000", Play.Text("TipPop_HB/tipText/Text"));
         Play.Do("click GM_UI/RMB_Btn", "click GM_UI/Pig_Btn");
 
-        Engine.Focus(false);
-        Play.Save.LastLoginTimes = DateTime.Now.AddMinutes(-10);
-        SaveGame.Save("GameSaveFish.dat", Play.Save);
-        MainScene.Build();
-        Engine.Run(2);
+        Play.Away(TimeSpan.FromMinutes(10));
         Assert.Equal("100000", Play.Text("Main_UI/HB_txt"));
         Assert.Equal("30.000<size=20>元</size>", Play.Text("Main_UI/RMB_txt"));
         Assert.Equal("1000", Play.Text("Main_UI/Pig_txt"));

@@ -1,6 +1,4 @@
 using System;
-using BayatGames.SaveGamePro;
-using UnityEngine;
 using Xunit;
 
 public class SignInTests
@@ -39,12 +37,8 @@ public class SignInTests
             s.Get_Free_Times = 3;
             s.Accumulate_HB_Today = 50;
         });
-        Engine.Focus(false);
-        Play.Save.LastLoginTimes = DateTime.Now.AddDays(-1);
-        SaveGame.Save("GameSaveFish.dat", Play.Save);
         WeChatContral.Instance.mWexinIsLogin.Value = false;
-        MainScene.Build();
-        Engine.Run(2);
+        Play.Away(TimeSpan.FromDays(1));
         Assert.Equal(2, Play.Save.The_Days);
         Assert.Equal(20, Play.Save.Get_Free_Times);
         Assert.Equal(0, Play.Save.Accumulate_HB_Today);

@@ -34,7 +34,6 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData
             {
                 position = pos,
-                pressPosition = pos,
                 pointerCurrentRaycast = new RaycastResult { gameObject = target },
                 pointerEnter = target
             };
@@ -54,31 +53,23 @@ namespace UnityEngine
             return downs.Count + ups.Count > 0;
         }
 
-        // Begin drag, drag, drop on the target, end drag, with the pointer over `to`.
+        // Begin drag, drag, end drag, with the pointer over `to`.
         public static bool Drag(GameObject from, GameObject to)
         {
             Input.Release();
             if (from == null || to == null || !from.activeInHierarchy)
                 return false;
-            Vector2 start = from.transform.position;
-            Vector2 end = to.transform.position;
             PointerEventData data = new PointerEventData
             {
-                position = end,
-                pressPosition = start,
-                delta = end - start,
+                position = to.transform.position,
                 pointerCurrentRaycast = new RaycastResult { gameObject = to },
-                pointerEnter = to,
-                pointerDrag = from
+                pointerEnter = to
             };
             List<IBeginDragHandler> begins = Handlers<IBeginDragHandler>(from);
             foreach (IBeginDragHandler h in begins)
                 h.OnBeginDrag(data);
             foreach (IDragHandler h in Handlers<IDragHandler>(from))
                 h.OnDrag(data);
-            if (to.activeInHierarchy)
-                foreach (IDropHandler h in Handlers<IDropHandler>(to))
-                    h.OnDrop(data);
             foreach (IEndDragHandler h in Handlers<IEndDragHandler>(from))
                 h.OnEndDrag(data);
             return begins.Count > 0;

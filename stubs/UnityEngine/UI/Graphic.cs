@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         public virtual Material material
         {
             get { return m_Material ?? (m_Material = new Material()); }
-            set { m_Material = value; }
         }
 
         public RectTransform rectTransform

@@ -21,9 +21,9 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        private readonly ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
     }
 
     public class Toggle : Selectable
@@ -32,7 +32,7 @@ namespace UnityEngine.UI
 
         [SerializeField] protected bool m_IsOn;
         [SerializeField] private ToggleGroup m_Group;
-        private ToggleEvent m_OnValueChanged = new ToggleEvent();
+        private readonly ToggleEvent m_OnValueChanged = new ToggleEvent();
 
         // A copied toggle joins the group its serialized reference names.
         void OnEnable()
@@ -40,7 +40,7 @@ namespace UnityEngine.UI
             group = m_Group;
         }
 
-        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public ToggleGroup group
         {
@@ -65,14 +65,13 @@ namespace UnityEngine.UI
                 m_IsOn = value;
                 if (m_Group != null)
                 {
-                    // The last toggle on stays on unless the group allows all off.
+                    // The last toggle on stays on unless the group allows all off (still calling back, as Unity does).
                     if (!m_IsOn && !m_Group.allowSwitchOff && !m_Group.AnyTogglesOn())
                         m_IsOn = true;
                     if (m_IsOn)
                         m_Group.NotifyToggleOn(this);
                 }
-                if (m_IsOn == value)
-                    m_OnValueChanged.Invoke(m_IsOn);
+                m_OnValueChanged.Invoke(m_IsOn);
             }
         }
     }
@@ -101,6 +100,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected string m_Text = "";
 
-        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public string text { get { return m_Text; } }
     }
 }
