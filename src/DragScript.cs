@@ -23,6 +23,12 @@ public class DragScript : LL_MethodManager, IBeginDragHandler, IDragHandler, IEn
         Box_id = index;
         Set_Level(level);
         Show_Light(false);
+        // A fish that comes into the bag while auto-merge runs starts a pass if none is running.
+        Knapsack knapsack = GameManager.Instance_.knapsack;
+        if (knapsack.IsAutoCompound)
+        {
+            knapsack.Active_Auto_Compound();
+        }
     }
 
     void Set_Level(int level)

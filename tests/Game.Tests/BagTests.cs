@@ -100,9 +100,12 @@ public class BagTests
         Play.Do("click Knapsack/AutoCompound", "click Auto_Compound/Add_Btn", "wait 10");
         Assert.Equal(3, Play.Save.BoxList[0]);
         Assert.Equal("09:50", Play.Text("Knapsack/Auto_Time_TXT/Text"));
+        // Fish bought while it runs are merged too, with no drag.
+        Play.Do("click Knapsack/AddBtn", "click Knapsack/AddBtn", "wait 5");
+        Assert.Equal(new[] { 2, 0 }, new[] { Play.Save.BoxList[1], Play.Save.BoxList[2] });
         Play.Do("wait 600", "click Knapsack/AddBtn", "click Knapsack/AddBtn", "wait 5");
         Assert.False(Play.Active("Knapsack/Auto_Time_TXT"));
-        Assert.Equal(new[] { 1, 1 }, new[] { Play.Save.BoxList[1], Play.Save.BoxList[2] });
+        Assert.Equal(new[] { 1, 1 }, new[] { Play.Save.BoxList[2], Play.Save.BoxList[3] });
         Play.NoException();
     }
 }
