@@ -159,8 +159,10 @@ public class DragScript : LL_MethodManager, IBeginDragHandler, IDragHandler, IEn
         if (level > GameManagerData.gameSave.Current_Level_Max)
         {
             GameManagerData.gameSave.Current_Level_Max = level;
+            // The strip's amount for this level is what the panel pays, taken before the strip moves on.
+            string award = gm.Main_ui.New_Money.text;
             gm.Main_ui.Refresh_MidUI(level + 1);
-            UIManager.Instance.ShowPopip_Queue_LL<UnlockFish_UI>(UIType.PopUp, "UnlockFish_UI", level.ToString());
+            UIManager.Instance.ShowPopip_Queue_LL<UnlockFish_UI>(UIType.PopUp, "UnlockFish_UI", level + "*" + award);
         }
 
         gm.Random_HB();

@@ -2,8 +2,8 @@ using EasyExcelGenerated;
 using UnityEngine.UI;
 
 /// <summary>
-/// Announces a new highest fish level (queued as "UnlockFish_UI" with the level) and pays the
-/// reward the HUD strip promised for it (Calculation_Award_FishLevel).
+/// Announces a new highest fish level (queued as "UnlockFish_UI" with "level*amount") and pays the
+/// amount the HUD strip promised for it.
 /// </summary>
 public class UnlockFish_UI : UIBase
 {
@@ -25,7 +25,8 @@ public class UnlockFish_UI : UIBase
     {
         GameManager gm = GameManager.Instance_;
         gm.POP_Show_Num++;
-        int level = int.Parse(obj.ToString());
+        string[] str = obj.ToString().Split('*');
+        int level = int.Parse(str[0]);
         // Levels above 30 reuse the first 30 fish, as Main_UI.Refresh_MidUI does.
         int value = level > 30 ? level - 30 : level;
         All_Fish_Config fish = gm.all_Fish_Configs[gm.Fish_ID_Map[value - 1]];
@@ -38,7 +39,7 @@ public class UnlockFish_UI : UIBase
                        GameManagerData.gameSave.Accumulate_HB_Today -
                        GameManagerData.gameSave.IndentGet_Accumulate_HB;
         IsRMB = value >= 10 && budget < gm.indent_Reward_Configs[3].ProL[1];
-        award = gm.Calculation_Award_FishLevel(value);
+        award = float.Parse(str[1]);
         Award_TXT.text = award.ToString("0");
         base.Show();
     }

@@ -59,20 +59,24 @@ public class BagTests
     [Fact]
     public void SameLevelsMergeAndANewHighestLevelPays()
     {
-        Play.Start(s => { Bag(s, 1, 1, 2, 2); s.Current_Level_Max = 2; });
+        Play.Start(s => { Bag(s, 1, 1, 9, 9); s.Current_Level_Max = 9; });
         Drag(0, 1);
         Assert.Equal("LV.2", Play.Text(Item(1) + "/Level_TXT"));
         Assert.Equal(new[] { 0, 2 }, new[] { Play.Save.BoxList[0], Play.Save.BoxList[1] });
         Assert.False(Play.Active("UnlockFish_UI"));
 
+        // From level 10 the amount is drawn: the panel pays the strip's draw, not a new one.
+        string promised = Play.Text("Main_UI/New_Money");
         Drag(2, 3);
-        Assert.Equal(3, Play.Save.BoxList[3]);
-        Assert.Equal(3, Play.Save.Current_Level_Max);
-        Assert.Contains("LV.4", Play.Text("Main_UI/New_Content"));
-        Assert.Equal("LV.3", Play.Text("UnlockFish_UI/Level_TXT"));
-        float hb = Play.Save.HB_Cion + float.Parse(Play.Text("UnlockFish_UI/Award_TXT"));
+        Assert.Equal(10, Play.Save.BoxList[3]);
+        Assert.Equal(10, Play.Save.Current_Level_Max);
+        Assert.Contains("LV.11", Play.Text("Main_UI/New_Content"));
+        Assert.Equal("LV.10", Play.Text("UnlockFish_UI/Level_TXT"));
+        Assert.Equal(promised, Play.Text("UnlockFish_UI/Award_TXT"));
+        // Below the budget's first band it pays cash.
+        double cash = Play.Save.RMB_Cion + float.Parse(promised);
         Play.Do("click UnlockFish_UI/Get_Btn");
-        Assert.Equal(hb, Play.Save.HB_Cion);
+        Assert.Equal(cash, Play.Save.RMB_Cion);
         Assert.False(Play.Active("UnlockFish_UI"));
         Play.NoException();
     }
