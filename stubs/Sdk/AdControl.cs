@@ -1,4 +1,5 @@
-// Stand-in for the ads and analytics SDK: nothing is shown; a rewarded ad counts as watched at once.
+// Stand-in for the ads and analytics SDK: nothing is shown; a rewarded ad counts as watched at once;
+// analytics events are logged and counted in the game's local tally (UmengUtill).
 using System;
 using UnityEngine;
 
@@ -25,8 +26,17 @@ public class AdControl : ControlsBase<AdControl>
     public void ShowYin() { Debug.Log("[Ad] privacy policy"); }
     public void ShowUser() { Debug.Log("[Ad] user agreement"); }
 
-    public void NumberPoint(string evt, string value = null) { Debug.Log("[Analytics] NumberPoint " + evt + " " + value); }
-    public void TimesPoint(string evt, string value = null) { Debug.Log("[Analytics] TimesPoint " + evt + " " + value); }
+    public void NumberPoint(string evt, string value = null) { Debug.Log("[Analytics] NumberPoint " + evt + " " + value); Count(evt, value); }
+    public void TimesPoint(string evt, string value = null) { Debug.Log("[Analytics] TimesPoint " + evt + " " + value); Count(evt, value); }
+
+    // The key alone when no value is given, else the value as its label.
+    static void Count(string evt, string value)
+    {
+        if (string.IsNullOrEmpty(value))
+            UmengUtill.SaveUmeng(evt);
+        else
+            UmengUtill.SaveUmeng(evt, value);
+    }
     public void Call_Events(int evt) { Debug.Log("[Analytics] Call_Events " + evt); }
 
     // No ad network here: the eCPM stays as it is.

@@ -14,6 +14,8 @@ public class GuideTests
         Assert.Contains("Main_UI/HB_txt: 888", hud);
         Assert.Contains("Main_UI/Pig_txt: 1888", hud);
         Assert.False(Play.Active("Guide_Panel"));
+        // The analytics events are counted in the tally the tester panel prints.
+        Assert.Contains("\"new_guide\":{", Play.Do("click GM_UI/Print_Btn"));
         Play.NoException();
 
         Play.Restart();
