@@ -228,7 +228,8 @@ public static class MainScene
         return pc;
     }
 
-    // The lock of angler slot num (2, 3, ...): Lock_Btn is its first child and the hint the button's first child.
+    // The lock of angler slot num (2, 3, ...): Lock_Btn is its first child and the hint the button's first child;
+    // the lock's text sits under the button after the hint, so it goes with the button.
     static People_Lock Lock(int num, PlayerControl angler, People_Lock previous)
     {
         GameObject go = Node("People_Lock" + num, null, typeof(People_Lock));
@@ -243,7 +244,7 @@ public static class MainScene
         pl.New_People = angler.transform;
         if (previous != null)
             previous.The_Next_Lock = go.transform;
-        pl.Content = Node("Content", go.transform, typeof(Text)).GetComponent<Text>();
+        pl.Content = Node("Content", pl.Lock_Btn.transform, typeof(Text)).GetComponent<Text>();
         pl.Content.text = "合成" + pl.Level_Unlock + "级鱼解锁";
         return pl;
     }

@@ -80,6 +80,7 @@ public class FishingTests
         Assert.Equal(3, Play.Save.lock_People);
         Assert.True(Play.Active("PlayerControl2"));
         Assert.False(Play.Active("People_Lock2/Lock_Btn"));
+        Assert.DoesNotContain("Content", Play.Do("show People_Lock2"));
         Assert.True(Play.Active("People_Lock3/Lock_Btn/Hint"));
         Play.NoException();
     }
