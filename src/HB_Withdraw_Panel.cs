@@ -93,7 +93,7 @@ public class HB_Withdraw_Panel : LL_BaseMehod
         HB_Num.text = string.Format("{0}<size=32>红包券</size>", GameManagerData.gameSave.HB_Cion);
         float froat_ = GameManagerData.gameSave.HB_Cion / 10000f;
 
-        string[] str = froat_.ToString("f4").Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+        string[] str = froat_.ToString("f4", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
 
         Debug.LogError("res:" + str[1].Substring(0, 3));
 

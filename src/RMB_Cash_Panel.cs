@@ -45,7 +45,7 @@ public class RMB_Cash_Panel : LL_BaseMehod
         double Num = (double)((float)(gameSave.RMB_Cion) / 10000f);
         // Example: 123456 units gives 12.3456, which "f3" formats as "12.346". The split keeps the
         // integer part plus three decimals.
-        string[] strs = Num.ToString("f3").Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+        string[] strs = Num.ToString("f3", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
         string str = strs[0] + "." + (strs[1].Substring(0, 3));
         RMB_Num.text = $"≈{str}<size=46>元</size>";
         if (IDD <= 0f)

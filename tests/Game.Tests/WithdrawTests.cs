@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class WithdrawTests
@@ -6,7 +7,20 @@ public class WithdrawTests
     public void WithdrawsChosenTierRecordsItAndCountsItDown()
     {
         Play.Start(s => { s.IsGetSignReward = true; s.HB_Cion = 9000; });
-        Play.Do("click Main_UI/HB_Btn", "click HB_Withdraw_Panel/CashBtn");
+        // A device locale with a decimal comma opens the cash and red-packet panels alike.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Play.Do("click Main_UI/RMB_Btn", "click RMB_Cash_Panel/CloseBtn", "click Main_UI/HB_Btn");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal("≈10.000<size=46>元</size>", Play.Text("RMB_Cash_Panel/RMB_Num"));
+        Assert.Equal("≈ 0.900元", Play.Text("HB_Withdraw_Panel/HB_For_Money"));
+        Play.Do("click HB_Withdraw_Panel/CashBtn");
         Assert.Equal(6000, Play.Save.HB_Cion);
         Assert.Equal("0.3元", Play.Text("WithdrawSucceedUI/Money_TXT"));
         Assert.Equal("今天4次", Play.Text("HB_Withdraw_Panel/toggles0/Times"));
