@@ -251,7 +251,6 @@ public class HB_Withdraw_Panel : LL_BaseMehod
             {
                 GameManagerData.gameSave.MoneyDic[Chose_Num]++;
                 GameManagerData.gameSave.Tiems_List[Chose_Num]--;
-                GameManagerData.gameSave.HB_Cion -= (int)(Cash_level[Chose_Num] * 10000);
 
                 GameManager.Instance_.Main_ui.HB_txt.text = GameManagerData.gameSave.HB_Cion.ToString("0");
 
