@@ -67,12 +67,13 @@ public class Task_Panel : LL_BaseMehod
                 });
             }
 
-            // Advances to the next entry. At the end of the list it stays on the last entry and
-            // marks its reward as -1, so FirstInit computes a fresh reward.
+            // Advances to the next entry. At the end of the list it stays on the last entry, starts
+            // its progress again and marks its reward as -1, so FirstInit computes a fresh reward.
             GameManagerData.gameSave.Task_PigAward_Num++;
             if (GameManagerData.gameSave.Task_PigAward_DIC.Count == GameManagerData.gameSave.Task_PigAward_Num)
             {
                 GameManagerData.gameSave.Task_PigAward_Num--;
+                GameManagerData.gameSave.Task_PigAward_DIC[GameManagerData.gameSave.Task_PigAward_Num].Ident_Num = 0;
                 GameManagerData.gameSave.Task_PigAward_DIC[GameManagerData.gameSave.Task_PigAward_Num].currentReAward.ReAward_Type = -1;
             }
             FirstInit();

@@ -26,6 +26,12 @@ public class OrderTests
         Assert.Equal(1, Play.Save.Task_PigAward_DIC[0].Ident_Num);
         Assert.Equal(0.5f, UnityEngine.Engine.Find("Task_Panel/Bar").GetComponent<UnityEngine.UI.Image>().fillAmount);
         Assert.False(Play.Active("Main_UI/Task_Hint"));
+
+        // The last piggy task, once claimed, starts again from no progress.
+        Play.Restart(s => { s.Task_PigAward_Num = 9; s.Task_PigAward_DIC[9].Ident_Num = 6; });
+        Play.Do("click Main_UI/Task_Btn", "click Task_Panel/Get_PigAward_Btn", "wait 2");
+        Assert.Equal(0, Play.Save.Task_PigAward_DIC[9].Ident_Num);
+        Assert.False(Play.Active("Task_Panel/Get_PigAward_Btn"));
         Play.NoException();
     }
 
