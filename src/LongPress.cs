@@ -23,7 +23,7 @@ public class LongPress : MonoBehaviour, IPointerDownHandler,IPointerUpHandler,IP
         }
         else {
             // Once released, FirstPress returns to true so the next press counts as first.
-            if (FirstPress) {
+            if (!FirstPress) {
                 FirstPress = true;
             }
         }
