@@ -1672,10 +1672,8 @@ public class GameManager : LL_MethodManager
             DataHB = 10;
         }
 
-        // Math.Round uses banker's rounding, so subtracting 0.5 first mostly floors the value;
-        // e.g. 37.9 becomes Round(37.4) = 37, but an exact whole number like 38.0 gives
-        // Round(37.5) = 38 because it rounds to the even neighbour.
-        return (float) Math.Round(DataHB - 0.5); //计算得出最终金额
+        // The amount is floored to a whole number, e.g. 37.9 becomes 37.
+        return (float) Math.Floor(DataHB); //计算得出最终金额
     }
 
     /// <summary>
@@ -1934,11 +1932,11 @@ public class GameManager : LL_MethodManager
 
     public void TxT_Show(string str, bool aa = false)
     {
-        // Passing true shows a tip even over the aquarium, and when the aquarium is hidden it
-        // shows a second tip.
+        // Passing true shows a tip even over the aquarium.
         if (aa)
         {
             UIManager.Instance.ShowPopUp<TipPop>(UIType.PopUp, str, "TipPop");
+            return;
         }
 
         if (aquarium_panel != null)

@@ -169,6 +169,8 @@ public class Guide_Two : LL_Framework.LL_BaseMehod
 			// points at is not in place before then.
 			Black_Bg.transform.GetChild( 0 ).transform.DOLocalMoveY( -266, 1 ).OnComplete( () =>
 			  {
+				  // Next may end the guide before the slide finishes; a hidden guide stays as it is.
+				  if (!gameObject.activeSelf) return;
 				  // GetChild(1) assumes the map content has at least two children once Map_Panel
 				  // is shown.
 				  guideView.SetTargetRect( GameManager.Instance_.map_Panel.Content.GetChild(1).GetComponent<RectTransform>() );

@@ -363,7 +363,7 @@ public class Main_UI : LL_MethodManager
             // Pads to two digits so 7.4 seconds shows as "00:07".
             if (Temp_GetHb_Times < 10)
             {
-                Temp_s = "0" + Temp_GetHb_Times.ToString("0");
+                Temp_s = Temp_GetHb_Times.ToString("00");
             }
             else
             {
@@ -395,14 +395,15 @@ public class Main_UI : LL_MethodManager
         {
             Double_Times -= Time.deltaTime;
             Double_Times_TXT.text = Return_CountDown(Double_Times, 0);
-            // At expiry double income ends and the reward countdown text is shown again.
+            // At expiry double income ends and the reward countdown text is shown again, or its
+            // claim prompt if the countdown has already run out.
             if (Double_Times <= 0)
             {
                 Double_Times_TXT.transform.parent.gameObject.SetActive(false);
                 GameManager.Instance_.Is_Double_Income = false;
                 Double_Times = 0;
-                Double_T1.gameObject.SetActive(true);
-                Double_T2.gameObject.SetActive(false);
+                Double_T1.gameObject.SetActive(Temp_GetHb_Times > 0);
+                Double_T2.gameObject.SetActive(Temp_GetHb_Times <= 0);
             }
         }
         //发射鱼雷计时
