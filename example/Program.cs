@@ -31,7 +31,7 @@ public static class Program
         Engine.Focus(false);
     }
 
-    // One command line (all but quit); tests play the issues' commands through it.
+    // One command line (all but quit); the tests play their commands through it.
     public static void Command(string line)
     {
         string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
