@@ -7,7 +7,7 @@ public class FishInTank_Script : MonoBehaviour
     public RectTransform Fish_Width_Height;
     public RectTransform Pond_Width_Height;
     public SkeletonGraphic Anim;
-    string[] strs = {"Bite", "Idle01" , "Idle02", "Struggle" };
+    string[] Anim_Names = {"Bite", "Idle01" , "Idle02", "Struggle" };
     public void Start()
     {
         Swim_Point();
@@ -27,7 +27,7 @@ public class FishInTank_Script : MonoBehaviour
     public void Swimming(Vector2 Aim_Pos,float speed)
     {
         // Upper bound is exclusive, so only Idle01 or Idle02 play while swimming.
-        Anim.AnimationState.SetAnimation(0, strs[Random.Range(1,3)], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[Random.Range(1,3)], true);
         if (transform.localPosition.x < Aim_Pos.x)                  //鱼向右移
         {
             // A negative x scale faces the fish right.
@@ -37,17 +37,17 @@ public class FishInTank_Script : MonoBehaviour
         {
             transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y);
         }
-        float distanceTemp = 0;
+        float duration = 0;
         // Runs over 360 units get 6 to 12 seconds, shorter ones 3 to 6, scaled by speed.
         if (Mathf.Abs(transform.localPosition.x - Aim_Pos.x) > 360)         //计算到随机点的时间
         {
-            distanceTemp = Random.Range(6f, 12f);
+            duration = Random.Range(6f, 12f);
         }
         else
         {
-            distanceTemp = Random.Range(3f, 6f);
+            duration = Random.Range(3f, 6f);
         }
-        transform.DOLocalMove(Aim_Pos, distanceTemp* speed).OnComplete(() =>
+        transform.DOLocalMove(Aim_Pos, duration* speed).OnComplete(() =>
         {
             // Each arrival picks a new target, so the fish swims without end.
             Swim_Point();

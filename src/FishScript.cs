@@ -12,7 +12,7 @@ public class FishScript : LL_MethodManager
     public FishType fishType;//鱼的类型
     public RectTransform Fish_Width_Height;//宽高
     public RectTransform Pond_Width_Height;//宽高
-    string[] strs = new string[] { "Bite", "Idle01", "Idle02", "Struggle" };
+    string[] Anim_Names = new string[] { "Bite", "Idle01", "Idle02", "Struggle" };
     string[] Talk_Contents = new string[] { "救命啊！", "刚刚发生了什么，吓死宝宝了！", };
     string[] Talk_Fish_Bait = new string[] { "有好吃的！", "美味我来拉，嘿嘿嘿！", "让我们交融在一起", "我在马路边看见一只虫", "你是我的小呀小虫虫", "像暗杀似绕到你背后" };
     string[] Boring_Talk = new string[] { "蹦沙拉卡！", "奔波儿灞  灞波儿奔", "我心爱的美人鱼你在哪", "我是那只披着羊皮的鱼", "有点饿了呀！", "我什么时候能进化成暴鲤龙", "嗷呜！" };
@@ -300,7 +300,7 @@ public class FishScript : LL_MethodManager
         Cube.gameObject.SetActive(false);
         // Random.Range(1, 3) with ints can only give 1 or 2, so only the two idle animations are
         // picked.
-        Anim.AnimationState.SetAnimation(0, strs[UnityEngine.Random.Range(1, 3)], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[UnityEngine.Random.Range(1, 3)], true);
         line_Script.fishScripts.Add(this);
         // The bubble's scale is the inverse of the fish's scale, so the text stays readable and
         // the right size however the fish is flipped or sized.
@@ -340,7 +340,7 @@ public class FishScript : LL_MethodManager
                     transform.SetParent(line_Script.Bait);
                     player01.Bait.GetComponent<Image>().enabled = false;
                     //开始抢鱼饵
-                    PlaySpineAddEvent(Anim, strs[0], false, Eat_ofter);
+                    PlaySpineAddEvent(Anim, Anim_Names[0], false, Eat_ofter);
                 });
             });
         }
@@ -468,7 +468,7 @@ public class FishScript : LL_MethodManager
 
     public void Swimming(Vector2 Aim_Pos, float speed)
     {
-        Anim.AnimationState.SetAnimation(0, strs[UnityEngine.Random.Range(1, 3)], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[UnityEngine.Random.Range(1, 3)], true);
         float time_ = 0f;
         // Legs longer than 360 units take 6 seconds instead of 3, both divided by the speed
         // multiple.
@@ -538,7 +538,7 @@ public class FishScript : LL_MethodManager
             //倍速设置
             if (GameManager.Instance_.Game_Speed_Multiple_ != 2f)
             {
-                Anim.AnimationState.SetAnimation(0, strs[3], true);
+                Anim.AnimationState.SetAnimation(0, Anim_Names[3], true);
             }
         }
         else if (fishType == FishType.small)
@@ -547,7 +547,7 @@ public class FishScript : LL_MethodManager
             //倍速设置
             if (GameManager.Instance_.Game_Speed_Multiple_ != 2f)
             {
-                Anim.AnimationState.SetAnimation(0, strs[3], true);
+                Anim.AnimationState.SetAnimation(0, Anim_Names[3], true);
             }
         }
         //倍速设置
@@ -573,7 +573,7 @@ public class FishScript : LL_MethodManager
         Is_Aim = false;
         transform.SetParent(Pond_Width_Height);
         transform.localEulerAngles = Vector3.zero;
-        Anim.AnimationState.SetAnimation(0, strs[1], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[1], true);
         Swim_Point();
         Is_Struggle = false;
         struggle.Stop();

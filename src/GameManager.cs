@@ -347,10 +347,10 @@ public class GameManager : LL_MethodManager
         Main_ui.Refresh_MidUI((GameManagerData.gameSave.Current_Level_Max + 1)); //刷新底部条数据
         StartCoroutine(Loading_Fish_GameStart()); //开启鱼加载
         // The pond is topped up to at least Limit_Min_Fish_Num fish at the current minimum level.
-        var num = Limit_Min_Fish_Num - GameManagerData.gameSave.WaterFish.Count; //不足补充
-        if (num > 0)
+        var missing = Limit_Min_Fish_Num - GameManagerData.gameSave.WaterFish.Count; //不足补充
+        if (missing > 0)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < missing; i++)
             {
                 pond_Control.Produce_Fish(GameManagerData.gameSave.Current_Level_Min - 1, false);
             }
@@ -802,18 +802,18 @@ public class GameManager : LL_MethodManager
                 }
 
                 //计算是否任务完成
-                var A = 0;
+                var doneCount = 0;
                 //循环计算
                 for (int k = 0; k < 3; k++)
                 {
                     if (GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Fish_state[k] ==
                         true)
                     {
-                        A++;
+                        doneCount++;
                     }
                 }
 
-                if (A == 3)
+                if (doneCount == 3)
                 {
                     Get_Small_Task_AddProgress(); //增加小任务进度
                     //弹出订单奖励
@@ -1134,12 +1134,12 @@ public class GameManager : LL_MethodManager
     /// <summary>
     /// 引导合成手势
     /// </summary>
-    /// <param name="XDDD">开始查找的格子，-1为继续当前</param>
-    public void Guide_Compound(int XDDD = -1)
+    /// <param name="startSlot">开始查找的格子，-1为继续当前</param>
+    public void Guide_Compound(int startSlot = -1)
     {
-        if (XDDD != -1)
+        if (startSlot != -1)
         {
-            GuideID = XDDD;
+            GuideID = startSlot;
         }
 
         if (GuideID >= knapsack.Box_List.Count)
@@ -1195,9 +1195,9 @@ public class GameManager : LL_MethodManager
     {
         // There is a 1 in 10 chance, and only while the bag holds fewer red packets than the
         // limit.
-        int Rds = UnityEngine.Random.Range(0, 10);
-        List<int> GetWHB = new List<int>();
-        if (Rds == 9)
+        int roll = UnityEngine.Random.Range(0, 10);
+        List<int> emptySlots = new List<int>();
+        if (roll == 9)
         {
             if (Instance_.BackBag_HB_Num < Instance_.Back_HB_Limit)
             {
@@ -1205,20 +1205,20 @@ public class GameManager : LL_MethodManager
                 {
                     if (GameManagerData.gameSave.BoxList[i] == 0)
                     {
-                        GetWHB.Add(i);
+                        emptySlots.Add(i);
                     }
                 }
             }
-            if (GetWHB.Count > 0)
+            if (emptySlots.Count > 0)
             {
                 // The int overload of Random.Range excludes the upper bound, so Count covers every
                 // empty slot.
-                int RdsBOX = UnityEngine.Random.Range(0, GetWHB.Count);
-                if (GameManagerData.gameSave.BoxList[GetWHB[RdsBOX]] != 0)
+                int pick = UnityEngine.Random.Range(0, emptySlots.Count);
+                if (GameManagerData.gameSave.BoxList[emptySlots[pick]] != 0)
                 {
                     return;
                 }
-                knapsack.Produce_HB(GetWHB[RdsBOX], true);
+                knapsack.Produce_HB(emptySlots[pick], true);
 
             }
         }
@@ -1324,12 +1324,12 @@ public class GameManager : LL_MethodManager
         // The budget is ten times today's summed eCPM minus the red packets already paid today and
         // minus those earned from orders. E.g. 120*10 - 700 - 200 = 300. The tier thresholds and
         // multipliers always come from order config row 3, whatever the Level.
-        float ClassHB = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
+        float budget = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
                         GameManagerData.gameSave.Accumulate_HB_Today -
                         GameManagerData.gameSave.IndentGet_Accumulate_HB;
-        gM_UI.Arpu_Num.text = ClassHB.ToString("f2");
-        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={ClassHB}");
-        if (ClassHB < indent_Reward_Configs[3].ProL[1])
+        gM_UI.Arpu_Num.text = budget.ToString("f2");
+        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={budget}");
+        if (budget < indent_Reward_Configs[3].ProL[1])
         {
             if (GameManagerData.gameSave.RMB_Cion > 1900000)
             {
@@ -1349,12 +1349,12 @@ public class GameManager : LL_MethodManager
         {
             // The payout is the budget times the multiplier of the band it falls in. If the value
             // lies between the bands, Get_Num stays 0.
-            if (ClassHB >= indent_Reward_Configs[3].ProL[1] && ClassHB < indent_Reward_Configs[3].ProL[2])
-                Get_Num = ClassHB * indent_Reward_Configs[3].LittleL[1];
-            else if (ClassHB >= indent_Reward_Configs[3].ProL[2] && ClassHB < indent_Reward_Configs[3].ProL[3])
-                Get_Num = ClassHB * indent_Reward_Configs[3].LittleL[2];
-            else if (ClassHB >= indent_Reward_Configs[3].ProL[3])
-                Get_Num = ClassHB * indent_Reward_Configs[3].LittleL[3];
+            if (budget >= indent_Reward_Configs[3].ProL[1] && budget < indent_Reward_Configs[3].ProL[2])
+                Get_Num = budget * indent_Reward_Configs[3].LittleL[1];
+            else if (budget >= indent_Reward_Configs[3].ProL[2] && budget < indent_Reward_Configs[3].ProL[3])
+                Get_Num = budget * indent_Reward_Configs[3].LittleL[2];
+            else if (budget >= indent_Reward_Configs[3].ProL[3])
+                Get_Num = budget * indent_Reward_Configs[3].LittleL[3];
         }
 
         return Get_Num;
@@ -1376,15 +1376,15 @@ public class GameManager : LL_MethodManager
             return Award;
         }
 
-        float ClassHB = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
+        float budget = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
                         GameManagerData.gameSave.Accumulate_HB_Today -
                         GameManagerData.gameSave.IndentGet_Accumulate_HB;
-        gM_UI.Arpu_Num.text = ClassHB.ToString("f2");
-        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={ClassHB}");
+        gM_UI.Arpu_Num.text = budget.ToString("f2");
+        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={budget}");
         // When the budget is below the first threshold, the reward switches to the cash balance
         // (type 1). The id of the next RMB_Config row to use advances on every such award, so
         // rMB_Configs must have a row for each one.
-        if (ClassHB < indent_Reward_Configs[3].ProL[1])
+        if (budget < indent_Reward_Configs[3].ProL[1])
         {
             Award.ReAward_Type = 1;
 
@@ -1406,12 +1406,12 @@ public class GameManager : LL_MethodManager
         else
         {
             Award.ReAward_Type = 0;
-            if (ClassHB >= indent_Reward_Configs[3].ProL[1] && ClassHB < indent_Reward_Configs[3].ProL[2])
-                Award.ReAward_Num = ClassHB * indent_Reward_Configs[3].LittleL[1];
-            else if (ClassHB >= indent_Reward_Configs[3].ProL[2] && ClassHB < indent_Reward_Configs[3].ProL[3])
-                Award.ReAward_Num = ClassHB * indent_Reward_Configs[3].LittleL[2];
-            else if (ClassHB >= indent_Reward_Configs[3].ProL[3])
-                Award.ReAward_Num = ClassHB * indent_Reward_Configs[3].LittleL[3];
+            if (budget >= indent_Reward_Configs[3].ProL[1] && budget < indent_Reward_Configs[3].ProL[2])
+                Award.ReAward_Num = budget * indent_Reward_Configs[3].LittleL[1];
+            else if (budget >= indent_Reward_Configs[3].ProL[2] && budget < indent_Reward_Configs[3].ProL[3])
+                Award.ReAward_Num = budget * indent_Reward_Configs[3].LittleL[2];
+            else if (budget >= indent_Reward_Configs[3].ProL[3])
+                Award.ReAward_Num = budget * indent_Reward_Configs[3].LittleL[3];
         }
 
         return Award;
@@ -1434,12 +1434,12 @@ public class GameManager : LL_MethodManager
             return Award;
         }
 
-        float ClassHB = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
+        float budget = GameManagerData.gameSave.Accumulate_Ecpm_Today * 10 -
                         GameManagerData.gameSave.Accumulate_HB_Today -
                         GameManagerData.gameSave.IndentGet_Accumulate_HB;
-        gM_UI.Arpu_Num.text = ClassHB.ToString("f2");
-        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={ClassHB}");
-        if (ClassHB < hB_Task_Configs[31].ProL[1])
+        gM_UI.Arpu_Num.text = budget.ToString("f2");
+        Debug.LogError($"{GameManagerData.gameSave.Accumulate_Ecpm_Today * 10}-{GameManagerData.gameSave.Accumulate_HB_Today}-{GameManagerData.gameSave.IndentGet_Accumulate_HB}={budget}");
+        if (budget < hB_Task_Configs[31].ProL[1])
         {
             Award.ReAward_Type = 1;
 
@@ -1459,12 +1459,12 @@ public class GameManager : LL_MethodManager
         else
         {
             Award.ReAward_Type = 0;
-            if (ClassHB >= hB_Task_Configs[31].ProL[1] && ClassHB < hB_Task_Configs[31].ProL[2])
-                Award.ReAward_Num = ClassHB * hB_Task_Configs[31].LittleL[1];
-            else if (ClassHB >= hB_Task_Configs[31].ProL[2] && ClassHB < hB_Task_Configs[31].ProL[3])
-                Award.ReAward_Num = ClassHB * hB_Task_Configs[31].LittleL[2];
-            else if (ClassHB >= hB_Task_Configs[31].ProL[3])
-                Award.ReAward_Num = ClassHB * hB_Task_Configs[31].LittleL[3];
+            if (budget >= hB_Task_Configs[31].ProL[1] && budget < hB_Task_Configs[31].ProL[2])
+                Award.ReAward_Num = budget * hB_Task_Configs[31].LittleL[1];
+            else if (budget >= hB_Task_Configs[31].ProL[2] && budget < hB_Task_Configs[31].ProL[3])
+                Award.ReAward_Num = budget * hB_Task_Configs[31].LittleL[2];
+            else if (budget >= hB_Task_Configs[31].ProL[3])
+                Award.ReAward_Num = budget * hB_Task_Configs[31].LittleL[3];
         }
 
         return Award;
@@ -1614,29 +1614,29 @@ public class GameManager : LL_MethodManager
         float _Red = 0; //红包池系数
         // Bands are half-open [min, max). If bands overlap, the last matching row wins, because
         // the loop does not break.
-        foreach (var VARIABLE in config_MainS_RewardNums)
+        foreach (var band in config_MainS_RewardNums)
         {
-            if (GameManagerData.gameSave.Ecmp_value >= VARIABLE.EcpmMin &&
-                GameManagerData.gameSave.Ecmp_value < VARIABLE.EcpmMax)
+            if (GameManagerData.gameSave.Ecmp_value >= band.EcpmMin &&
+                GameManagerData.gameSave.Ecmp_value < band.EcpmMax)
             {
-                _Reward = VARIABLE.RewNum; //获取红包游戏表对应系数
+                _Reward = band.RewNum; //获取红包游戏表对应系数
             }
         }
 
-        foreach (var Vars in config_MainS_VideoNums)
+        foreach (var band in config_MainS_VideoNums)
         {
-            if (GameManagerData.gameSave.See_VideoNum >= Vars.VedioMin &&
-                GameManagerData.gameSave.See_VideoNum < Vars.VedioMax)
+            if (GameManagerData.gameSave.See_VideoNum >= band.VedioMin &&
+                GameManagerData.gameSave.See_VideoNum < band.VedioMax)
             {
-                _Video = Vars.GetNum; //获取红包游戏表对应系数
+                _Video = band.GetNum; //获取红包游戏表对应系数
             }
         }
 
-        foreach (var VARIABLE in config_MainS_RedNums)
+        foreach (var band in config_MainS_RedNums)
         {
-            if (GameManagerData.gameSave.HB_Cion >= VARIABLE.WxMin && GameManagerData.gameSave.HB_Cion < VARIABLE.WxMax)
+            if (GameManagerData.gameSave.HB_Cion >= band.WxMin && GameManagerData.gameSave.HB_Cion < band.WxMax)
             {
-                _Red = VARIABLE.GetNum; //获取红包游戏表对应系数
+                _Red = band.GetNum; //获取红包游戏表对应系数
             }
         }
 
@@ -1821,17 +1821,17 @@ public class GameManager : LL_MethodManager
             return;
         }
 
-        int ID_ = GameManagerData.gameSave.Current_Task_ID;
+        int taskID = GameManagerData.gameSave.Current_Task_ID;
         // This marks the order claimable only once, when all three counts match the config
         // exactly.
-        if (GameManagerData.gameSave.Ident_DIC[ID_].Ident_Nums[0] == Instance_.indent_Reward_Configs[ID_].Fish_Num[0]
-            && GameManagerData.gameSave.Ident_DIC[ID_].Ident_Nums[1] ==
-            Instance_.indent_Reward_Configs[ID_].Fish_Num[1]
-            && GameManagerData.gameSave.Ident_DIC[ID_].Ident_Nums[2] ==
-            Instance_.indent_Reward_Configs[ID_].Fish_Num[2] &&
-            GameManagerData.gameSave.Ident_DIC[ID_].task_Type != Task_Type.CanReceive)
+        if (GameManagerData.gameSave.Ident_DIC[taskID].Ident_Nums[0] == Instance_.indent_Reward_Configs[taskID].Fish_Num[0]
+            && GameManagerData.gameSave.Ident_DIC[taskID].Ident_Nums[1] ==
+            Instance_.indent_Reward_Configs[taskID].Fish_Num[1]
+            && GameManagerData.gameSave.Ident_DIC[taskID].Ident_Nums[2] ==
+            Instance_.indent_Reward_Configs[taskID].Fish_Num[2] &&
+            GameManagerData.gameSave.Ident_DIC[taskID].task_Type != Task_Type.CanReceive)
         {
-            GameManagerData.gameSave.Ident_DIC[ID_].task_Type = Task_Type.CanReceive;
+            GameManagerData.gameSave.Ident_DIC[taskID].task_Type = Task_Type.CanReceive;
             Tip_Dic(1);
         }
     }
@@ -1919,7 +1919,7 @@ public class GameManager : LL_MethodManager
         GameManagerData.gameSave.Accumulate_Ecpm_Today += GameManagerData.gameSave.Ecmp_value;
     }
 
-    public void Img_ShowTXT(string str, int IsHB)
+    public void Img_ShowTXT(string str, int iconType)
     {
         // Tips are suppressed while the aquarium panel is visible.
         if (aquarium_panel != null)
@@ -1927,13 +1927,13 @@ public class GameManager : LL_MethodManager
             {
                 return;
             }
-        UIManager.Instance.ShowPopUp<TipPop_HB>(UIType.PopUp, str, IsHB, "TipPop_HB");
+        UIManager.Instance.ShowPopUp<TipPop_HB>(UIType.PopUp, str, iconType, "TipPop_HB");
     }
 
-    public void TxT_Show(string str, bool aa = false)
+    public void TxT_Show(string str, bool force = false)
     {
         // Passing true shows a tip even over the aquarium.
-        if (aa)
+        if (force)
         {
             UIManager.Instance.ShowPopUp<TipPop>(UIType.PopUp, str, "TipPop");
             return;
@@ -2011,32 +2011,32 @@ public class GameManager : LL_MethodManager
     /// <summary>
     /// 优先级弹窗
     /// </summary>
-    /// <param name="tempPath"></param>
+    /// <param name="uiName"></param>
     /// <param name="str"></param>
-    public void Panel_Queue_Control<T>(UIType uIType, string tempPath, string str = null) where T : UIBase
+    public void Panel_Queue_Control<T>(UIType uIType, string uiName, string str = null) where T : UIBase
     {
         // Lower order means higher priority. Each panel type holds one slot, so a second request
         // for the same panel replaces the waiting one. Unknown paths are logged and not queued.
         int order = -1;
         Panel_Queue_Data panel_Queue_Data = new Panel_Queue_Data();
-        panel_Queue_Data.Init<T>(uIType, tempPath, str);
-        if (tempPath == "HB_Panel")
+        panel_Queue_Data.Init<T>(uIType, uiName, str);
+        if (uiName == "HB_Panel")
         {
             order = 0;
         }
-        else if (tempPath == "UnlockFish_UI")
+        else if (uiName == "UnlockFish_UI")
         {
             order = 1;
         }
-        else if (tempPath == "Singn_Panel")
+        else if (uiName == "Singn_Panel")
         {
             order = 2;
         }
-        else if (tempPath == "Task_Panel")
+        else if (uiName == "Task_Panel")
         {
             order = 3;
         }
-        else if (tempPath == "PiggyBankUI")
+        else if (uiName == "PiggyBankUI")
         {
             order = 4;
         }
@@ -2053,7 +2053,7 @@ public class GameManager : LL_MethodManager
         }
         else
         {
-            Debug.LogError("添加队列失败：" + tempPath);
+            Debug.LogError("添加队列失败：" + uiName);
         }
         /*
          * 任何面板的出现前提下，只有弹窗数量为0时才能执行弹窗

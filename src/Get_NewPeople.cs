@@ -13,7 +13,7 @@ public class Get_NewPeople : LL_Framework.LL_BaseMehod
     Tween tween;
 
 
-    public override void Show(object obkj)
+    public override void Show(object obj)
     {
         GameManager.Instance_.POP_Show_Num++;
         Close_Btn_M();
@@ -23,7 +23,7 @@ public class Get_NewPeople : LL_Framework.LL_BaseMehod
         LockPeople.sprite = LoadTex2D("Images/人物立绘/" + GameManagerData.gameSave.lock_People.ToString());
         // Indexes all_Fish_Configs by Current_Level_Max - 1, so Current_Level_Max must be at least
         // 1.
-        Content.text = "将" + obkj.ToString() + "鱼合成到" + GameManager.Instance_.all_Fish_Configs[GameManagerData.gameSave.Current_Level_Max - 1].F_Name + "，并升级员工即可解锁该新员工";
+        Content.text = "将" + obj.ToString() + "鱼合成到" + GameManager.Instance_.all_Fish_Configs[GameManagerData.gameSave.Current_Level_Max - 1].F_Name + "，并升级员工即可解锁该新员工";
         base.Show();
     }
     public override void Hide()

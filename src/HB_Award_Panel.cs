@@ -141,10 +141,10 @@ public class HB_Award_Panel : LL_Framework.LL_BaseMehod
 		HB_Num.text = GetM.ToString( "0" );
 		// Keeps the balance from before the credit, so the progress bars can animate from the old
 		// value to the new one.
-		float temp = GameManagerData.gameSave.HB_Cion;
+		float before = GameManagerData.gameSave.HB_Cion;
 		GameManager.Instance_.Add_HB( GetM , false );
 
-		GameManager.Instance_.BarProcess( temp , GameManagerData.gameSave.HB_Cion , YellowBar , GreenBar , Percent_TXT , ketixian );
+		GameManager.Instance_.BarProcess( before , GameManagerData.gameSave.HB_Cion , YellowBar , GreenBar , Percent_TXT , ketixian );
 		Pig_Num.text = PigNum.ToString();
 		GameManager.Instance_.Add_Pig(PigNum);
 	}

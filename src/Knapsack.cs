@@ -110,9 +110,9 @@ public class Knapsack : LL_MethodManager
         }
     }
 
-    public void Active_AutoCom(float Timess = 600)
+    public void Active_AutoCom(float seconds = 600)
     {
-        GameManagerData.gameSave.Minute_Time_Auto += Timess;
+        GameManagerData.gameSave.Minute_Time_Auto += seconds;
 
         if (GameManagerData.gameSave.Minute_Time_Auto<=0)
         {

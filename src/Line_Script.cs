@@ -61,9 +61,9 @@ public class Line_Script : MonoBehaviour
         {
             return;
         }
-        RaycastHit raycastHit2D;
+        RaycastHit hit;
         // Casts one unit along the hook's up direction, against the Fish layer only.
-        bool isHit = Physics.Raycast(Rotate_FishHook.transform.position, Rotate_FishHook.transform.up, out raycastHit2D, 1, 1 << LayerMask.NameToLayer("Fish"));
+        bool isHit = Physics.Raycast(Rotate_FishHook.transform.position, Rotate_FishHook.transform.up, out hit, 1, 1 << LayerMask.NameToLayer("Fish"));
         Debug.DrawRay(Rotate_FishHook.transform.position, Rotate_FishHook.transform.up *0.5f, Color.red);
         if (isHit)
         {
@@ -73,13 +73,13 @@ public class Line_Script : MonoBehaviour
             // to 3 after the decrement below.
             if (player.Direction < 0)
             {
-                if (raycastHit2D.transform.position.x < FishHook.position.x)
+                if (hit.transform.position.x < FishHook.position.x)
                 {
-                    if (raycastHit2D.transform.parent.localScale.x > 0)
+                    if (hit.transform.parent.localScale.x > 0)
                     {
                         return;
                     }
-                    if (raycastHit2D.transform.position.y > FishHook.position.y)
+                    if (hit.transform.position.y > FishHook.position.y)
                     {
                         Point_Index = 1;
                     }
@@ -90,11 +90,11 @@ public class Line_Script : MonoBehaviour
                 }
                 else
                 {
-                    if (raycastHit2D.transform.parent.localScale.x < 0)
+                    if (hit.transform.parent.localScale.x < 0)
                     {
                         return;
                     }
-                    if (raycastHit2D.transform.position.y > FishHook.position.y)
+                    if (hit.transform.position.y > FishHook.position.y)
                     {
                         Point_Index = 2;
                     }
@@ -106,13 +106,13 @@ public class Line_Script : MonoBehaviour
             }
             else
             {
-                if (raycastHit2D.transform.position.x > FishHook.position.x)
+                if (hit.transform.position.x > FishHook.position.x)
                 {
-                    if (raycastHit2D.transform.parent.localScale.x < 0)
+                    if (hit.transform.parent.localScale.x < 0)
                     {
                         return;
                     }
-                    if (raycastHit2D.transform.position.y > FishHook.position.y)
+                    if (hit.transform.position.y > FishHook.position.y)
                     {
                         Point_Index = 1;
                     }
@@ -123,11 +123,11 @@ public class Line_Script : MonoBehaviour
                 }
                 else
                 {
-                    if (raycastHit2D.transform.parent.localScale.x > 0)
+                    if (hit.transform.parent.localScale.x > 0)
                     {
                         return;
                     }
-                    if (raycastHit2D.transform.position.y > FishHook.position.y)
+                    if (hit.transform.position.y > FishHook.position.y)
                     {
                         Point_Index = 2;
                     }
@@ -137,12 +137,12 @@ public class Line_Script : MonoBehaviour
                     }
                 }
             }
-            int Fish_Level = raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Fish_Level;
+            int Fish_Level = hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Fish_Level;
             // A fish more than one level above the saved maximum never bites; index 0 would mean
             // no quadrant was chosen.
             if (Point_Index == 0||(Fish_Level> (GameManagerData.gameSave.Current_Level_Max + 1)))
             {
-                raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
+                hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
                 return;
             }
             // Fish exactly one level above the maximum may bite only when CanGetPigFish is set.
@@ -150,7 +150,7 @@ public class Line_Script : MonoBehaviour
             {
                 if (Fish_Level > (GameManagerData.gameSave.Current_Level_Max))
                 {
-                    raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
+                    hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
                     return;
                 }
             }
@@ -161,18 +161,18 @@ public class Line_Script : MonoBehaviour
             if (!Point_SetNums[Point_Index] && !player.IsHaveFish && !player.IsGoFishinng)
             {
                 player.IsHaveFish = true;
-                raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Swimming_Look(Look_Points[Point_Index], Point_Index, this,true);
+                hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Swimming_Look(Look_Points[Point_Index], Point_Index, this,true);
                
                 Point_SetNums[Point_Index] = true;
             }
             else if (!Point_SetNums[Point_Index])
             {
-                raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Swimming_Look(Look_Points[Point_Index], Point_Index,this,false);
+                hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Swimming_Look(Look_Points[Point_Index], Point_Index,this,false);
                 Point_SetNums[Point_Index] = true;
             }
             else 
             {
-                raycastHit2D.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
+                hit.collider.gameObject.transform.parent.GetComponent<FishScript>().Pasu_Box_Check();
             }
         }
     }

@@ -147,10 +147,10 @@ public class Map_Prefabs : LL_MethodManager
     public void Init_FishImg()
     {
         // F_Type holds 1-based fish IDs. Fish_Images needs at least as many entries as F_Type.
-        int[] Tempes = GameManager.Instance_.map_Configs[SceneID].F_Type;
-        for (int i = 0; i < Tempes.Length; i++)
+        int[] fishIDs = GameManager.Instance_.map_Configs[SceneID].F_Type;
+        for (int i = 0; i < fishIDs.Length; i++)
         {
-            string File_path = "Images/PNG/" + GameManager.Instance_.all_Fish_Configs[Tempes[i] - 1].F_Prefab_Name;
+            string File_path = "Images/PNG/" + GameManager.Instance_.all_Fish_Configs[fishIDs[i] - 1].F_Prefab_Name;
             Fish_Images[i].sprite = LoadTex2D(File_path);
             Resources.Load<Texture2D>(File_path);
         }

@@ -18,7 +18,7 @@ public class PlayerControl : LL_MethodManager
     /// Animation names are picked by index elsewhere, so reordering this array changes which
     /// animation plays (3 and 4..6 are idle, 7/8 lift, 10 take-up, 11 happy, 12 sad).
     /// </summary>
-    private string[] strs = new string[] {
+    private string[] Anim_Names = new string[] {
         //钓鱼动画3种motion  竿子2种
         //坐下：Catch_Sit，站着：Catch_Stand，晃小鱼：Fish_throwing_rod
         //Idle01~04：待机，Pole_lifting_Sit：坐下起杆， Pole_lifting_Stand：站着起杆
@@ -218,11 +218,11 @@ public class PlayerControl : LL_MethodManager
                 FaceTimes = FaceTimes_Normal;
                 if (!State_Anim)
                 {
-                    Anim.AnimationState.SetAnimation(0, strs[3], false);
+                    Anim.AnimationState.SetAnimation(0, Anim_Names[3], false);
                 }
                 else
                 {
-                    Anim.AnimationState.SetAnimation(0, strs[UnityEngine.Random.Range(4, 7)], false);
+                    Anim.AnimationState.SetAnimation(0, Anim_Names[UnityEngine.Random.Range(4, 7)], false);
                 }
                 State_Anim = !State_Anim;
             }
@@ -254,11 +254,11 @@ public class PlayerControl : LL_MethodManager
         // ResetAction is never reached.
         if (Troll_The_Fish.fishType == FishType.small)
         {
-            PlaySpineAddEvent(Anim, strs[7], false, ResetAction);
+            PlaySpineAddEvent(Anim, Anim_Names[7], false, ResetAction);
         }
         else if (Troll_The_Fish.fishType == FishType.pig)
         {
-            PlaySpineAddEvent(Anim, strs[8], false, ResetAction);
+            PlaySpineAddEvent(Anim, Anim_Names[8], false, ResetAction);
             Great.SetBool("IsShow", true);
         }
     }
@@ -276,7 +276,7 @@ public class PlayerControl : LL_MethodManager
         Observable.Timer(TimeSpan.FromSeconds(0.5f)).Subscribe(_ =>
         {
             FishRod.DORotate(new Vector3(0, 0, 0), 1 / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast);
-            PlaySpineAddEvent(Anim, strs[11], false,Rest_State);
+            PlaySpineAddEvent(Anim, Anim_Names[11], false,Rest_State);
             Great.SetBool("IsShow", false);
         }).AddTo(this);
     }
@@ -303,11 +303,11 @@ public class PlayerControl : LL_MethodManager
     {
         if (Troll_The_Fish.fishType == FishType.small)
         {
-            PlaySpineAddEvent(Anim, strs[7], false, Fail_Face);
+            PlaySpineAddEvent(Anim, Anim_Names[7], false, Fail_Face);
         }
         else if (Troll_The_Fish.fishType == FishType.pig)
         {
-            PlaySpineAddEvent(Anim, strs[8], false, Fail_Face);
+            PlaySpineAddEvent(Anim, Anim_Names[8], false, Fail_Face);
         }
     }
     /// <summary>
@@ -356,7 +356,7 @@ public class PlayerControl : LL_MethodManager
         //失败
         Observable.Timer(TimeSpan.FromSeconds(0.5f/GameManager.Instance_.Game_Speed_Multiple_)).Subscribe(_ =>
         {
-            PlaySpineAddEvent(Anim, strs[12], false, Again_Throwing);
+            PlaySpineAddEvent(Anim, Anim_Names[12], false, Again_Throwing);
             FishRod.DORotate(new Vector3(0, 0, 0), 1 / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast).OnComplete(() =>
             {
                 string str = LoseFish_Talk[UnityEngine.Random.Range(0, LoseFish_Talk.Length)];
@@ -387,7 +387,7 @@ public class PlayerControl : LL_MethodManager
         fishingRod.Line_Up.IsThrowing = false;
         IsTakeFish = true;
         Troll_The_Fish = Troll_fish;
-        Anim.AnimationState.SetAnimation(0, strs[10], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[10], true);
         FishRod.DORotate(new Vector3(0, 0, -82.22f * Direction), 0.5f / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast);
         fishingRod.PickFish(FishType.pig, this, Troll_fish);
 
@@ -403,7 +403,7 @@ public class PlayerControl : LL_MethodManager
         fishingRod.Line_Up.IsThrowing = false;
         IsTakeFish = true;
         Troll_The_Fish = Troll_fish;
-        Anim.AnimationState.SetAnimation(0, strs[10], true);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[10], true);
         FishRod.DORotate(new Vector3(0, 0, -82.22f * Direction), 0.5f / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast);
         // Small fish are also picked with FishType.pig, as the code stands.
         fishingRod.PickFish(FishType.pig, this, Troll_fish);
@@ -416,7 +416,7 @@ public class PlayerControl : LL_MethodManager
         // The bait sprite is chosen from resources 1 to 20, since the upper bound 21 is excluded.
         Bait.GetComponent<Image>().sprite = LoadTex2D("Images/鱼饵/" + UnityEngine.Random.Range(1, 21));
         Bait.GetComponent<Image>().enabled = true;
-        Anim.AnimationState.SetAnimation(0, strs[2], false);
+        Anim.AnimationState.SetAnimation(0, Anim_Names[2], false);
 
         // Cast sequence: the rod swings back and then returns. Only after that, plus 1 s, is the
         // character marked as fishing. All durations are divided by Game_Speed_Multiple_.

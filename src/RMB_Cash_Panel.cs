@@ -41,14 +41,14 @@ public class RMB_Cash_Panel : LL_BaseMehod
         RMB_Num_2.text = $"{gameSave.RMB_Cion}<size=28>现金券</size>";
         // Units still missing to reach the threshold. It is zero or negative once the balance
         // reaches 200 yuan.
-        float IDD = (float)(2000000f - gameSave.RMB_Cion);
+        float missing = (float)(2000000f - gameSave.RMB_Cion);
         double Num = (double)((float)(gameSave.RMB_Cion) / 10000f);
         // Example: 123456 units gives 12.3456, which "f3" formats as "12.346". The split keeps the
         // integer part plus three decimals.
         string[] strs = Num.ToString("f3", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
         string str = strs[0] + "." + (strs[1].Substring(0, 3));
         RMB_Num.text = $"≈{str}<size=46>元</size>";
-        if (IDD <= 0f)
+        if (missing <= 0f)
         {
             Bar.fillAmount = 1;
             Differ_money.text = $"等级达到30级即可提现";
@@ -57,7 +57,7 @@ public class RMB_Cash_Panel : LL_BaseMehod
         {
             Bar.fillAmount = (float)gameSave.RMB_Cion / 2000000f;
 
-            Differ_money.text = $"仅差{(IDD / 10000f).ToString("f3")}元可提现";
+            Differ_money.text = $"仅差{(missing / 10000f).ToString("f3")}元可提现";
         }
 
         // The banner opened here is closed in Hide.

@@ -140,8 +140,8 @@ public class Task_Panel : LL_BaseMehod
 
 
         // Zero remaining tasks means the reward can be claimed.
-        float Num_1 = (temData.Task_Num - temData.Ident_Num);
-        if (Num_1 == 0)
+        float left = (temData.Task_Num - temData.Ident_Num);
+        if (left == 0)
         {
             Bar.fillAmount = 1;
             Task_Content.text = $"<color=#F9ea42>可领取现金奖励</color>";
@@ -154,7 +154,7 @@ public class Task_Panel : LL_BaseMehod
             Point_Anim.gameObject.SetActive(false);
             Get_PigAward_Btn.gameObject.SetActive(false);
             Bar.fillAmount = (float)temData.Ident_Num / temData.Task_Num;
-            Task_Content.text = $"还差<color=#F9ea42>{Num_1}个任务</color>，即可获得<color=#F9ea42>现金奖励</color>";
+            Task_Content.text = $"还差<color=#F9ea42>{left}个任务</color>，即可获得<color=#F9ea42>现金奖励</color>";
         }
     }
 
@@ -200,13 +200,13 @@ public class Task_Panel : LL_BaseMehod
     {
         for (int i = 0; i < New_Tasks_Contents.childCount; i++)
         {
-            int XX = i;
+            int index = i;
 
             // Every child rises 224.04 over one second. Only child 0's completion moves it to the
             // bottom and runs the callback, so the callback runs once.
             New_Tasks_Contents.GetChild(i).DOLocalMoveY(New_Tasks_Contents.GetChild(i).localPosition.y + 224.04f, 1).OnComplete(() =>
              {
-                 if (XX == 0)
+                 if (index == 0)
                  {
                      New_Tasks_Contents.GetChild(0).localPosition = new Vector3(0, -341.16f);
                      New_Tasks_Contents.GetChild(0).SetAsLastSibling();

@@ -22,15 +22,15 @@ public class TipPop_HB : UIBase
     }
 
     /// <summary>
-    /// IsHB picks the icon: 0 RMB, 1 HB, 2 game icon, 3 pig. Other values leave the icons as they
+    /// iconType picks the icon: 0 RMB, 1 HB, 2 game icon, 3 pig. Other values leave the icons as they
     /// were.
     /// </summary>
-    public override void Show(object obj, int IsHB)
+    public override void Show(object obj, int iconType)
     {
-        // The sorting order is 88 for every case except IsHB 0, which drops it to 50.
+        // The sorting order is 88 for every case except iconType 0, which drops it to 50.
         GetComponent<Canvas>().sortingOrder = 88;
 
-        if (IsHB == 0)
+        if (iconType == 0)
         {
             GetComponent<Canvas>().sortingOrder = 50;
             HB_IMG.gameObject.SetActive(false);
@@ -38,21 +38,21 @@ public class TipPop_HB : UIBase
             GameIcon_IMG.gameObject.SetActive(false);
             Pig_Img.gameObject.SetActive(false);
         }
-        else if (IsHB == 1)
+        else if (iconType == 1)
         {
             HB_IMG.gameObject.SetActive(true);
             RMB_IMG.gameObject.SetActive(false);
             GameIcon_IMG.gameObject.SetActive(false);
             Pig_Img.gameObject.SetActive(false);
         }
-        else if (IsHB == 2)
+        else if (iconType == 2)
         {
             HB_IMG.gameObject.SetActive(false);
             RMB_IMG.gameObject.SetActive(false);
             GameIcon_IMG.gameObject.SetActive(true);
             Pig_Img.gameObject.SetActive(false);
         }
-        else if (IsHB == 3)
+        else if (iconType == 3)
         {
             HB_IMG.gameObject.SetActive(false);
             RMB_IMG.gameObject.SetActive(false);
