@@ -87,8 +87,7 @@ public class Aquarium_Panel : LL_Framework.LL_BaseMehod
             try
             {
                 // 调整图片长宽
-                Vector2 vector2 = GetTex2D_Width_Height(texture2D, 50, 123.5f);
-                fishTank_Prefabs[i].Fish_Img.rectTransform.sizeDelta = vector2;
+                fishTank_Prefabs[i].Fish_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(texture2D, 50, 123.5f);
             }
             catch (Exception)
             {
@@ -98,7 +97,7 @@ public class Aquarium_Panel : LL_Framework.LL_BaseMehod
                 throw;
             }
             // Every slot starts as unknown until Refresh_Tank_Value reveals it.
-            fishTank_Prefabs[i].InCome_Coin.text = string.Format("{0}", "???");
+            fishTank_Prefabs[i].InCome_Coin.text = "???";
 
             Dic.Add(GameManager.Instance_.Fish_ID_Map[i], i);
 
@@ -158,12 +157,11 @@ public class Aquarium_Panel : LL_Framework.LL_BaseMehod
             }
         }
         Have_Fish.Add(Fish_ID);
-        Transform transform = Instantiate(Fish_Prefabs, Fish_Pond);
-        transform.GetComponent<FishInTank_Script>().Pond_Width_Height = Fish_Pond;
+        Transform fish = Instantiate(Fish_Prefabs, Fish_Pond);
+        fish.GetComponent<FishInTank_Script>().Pond_Width_Height = Fish_Pond;
         // Integer Random.Range excludes its max, so x falls in -200..199 and y in -300..199.
-        Vector2 vector2 = new Vector2(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-300, 200));
-        transform.localPosition = vector2;
-        ReplaceSpine("Action/鱼/" + Fish_Dic[Fish_ID], transform.GetChild(0).gameObject);
+        fish.localPosition = new Vector2(UnityEngine.Random.Range(-200, 200), UnityEngine.Random.Range(-300, 200));
+        ReplaceSpine("Action/鱼/" + Fish_Dic[Fish_ID], fish.GetChild(0).gameObject);
        
 
 

@@ -43,11 +43,11 @@ public class FishScript : LL_MethodManager
         for (int i = 0; i < GameManager.Instance_.Fish_ID_Map.Count; i++)
         {
             // Map entries are stored one lower than Fish_ID. A match at index i gives level i + 1,
-            // e.g. a match at index 0 gives level 1. Assigning i also ends the loop together with
-            // the break, and if no entry matches, Fish_Level keeps its previous value.
+            // e.g. a match at index 0 gives level 1. If no entry matches, Fish_Level keeps its
+            // previous value.
             if (Fish_ID == GameManager.Instance_.Fish_ID_Map[i] + 1)
             {
-                Fish_Level = i = i + 1;
+                Fish_Level = i + 1;
                 break;
             }
         }
@@ -81,7 +81,7 @@ public class FishScript : LL_MethodManager
         {
             if (Fish_ID == GameManager.Instance_.Fish_ID_Map[i] + 1)
             {
-                Fish_Level = i = i + 1;
+                Fish_Level = i + 1;
                 break;
             }
         }
@@ -277,9 +277,7 @@ public class FishScript : LL_MethodManager
                 GameManager.Instance_.Add_RMB(RMB_fish);
                 GameManagerData.gameSave.The_Day_GetRMB += RMB_fish;
             }
-            // z is set to 0 so the pop-up is not placed at the fish's canvas depth.
-            Vector3 v3 = new Vector3(transform.position.x, transform.position.y, 0);
-            GameManager.Instance_.Fly_Pop(Fly_Type.RMB, v3, Vector2.zero);
+            GameManager.Instance_.Fly_Pop(Fly_Type.RMB, transform.position, Vector2.zero);
             Fish_Manager.Instance_.pond_Control.Despwan_Fish(transform, true);
         });
     }
@@ -423,8 +421,7 @@ public class FishScript : LL_MethodManager
         Vector2 v2;
         if (transform.localScale.x > 0)
         {
-            float X_;
-            X_ = transform.localPosition.x - Num_x;
+            float X_ = transform.localPosition.x - Num_x;
             if (transform.localPosition.x - Num_x < -550)
             {
                 X_ = -550;
@@ -434,8 +431,7 @@ public class FishScript : LL_MethodManager
         }
         else
         {
-            float X_;
-            X_ = transform.localPosition.x + Num_x;
+            float X_ = transform.localPosition.x + Num_x;
             if (transform.localPosition.x + Num_x > 550)
             {
                 X_ = 550;

@@ -35,7 +35,7 @@ public class Fish_Manager : LL_Framework.LL_MethodManager
     }
     private void Start()
     {
-        Humian.sprite = (LoadTex2D("" + "湖面/" + GameManager.Instance_.SenceID.ToString()));
+        Humian.sprite = LoadTex2D("湖面/" + GameManager.Instance_.SenceID);
         Produce_Pool();
         Move_MyStertious();
         Bbule_02.onClick.AddListener(() =>
@@ -109,6 +109,6 @@ public class Fish_Manager : LL_Framework.LL_MethodManager
         // Each spawned spray is given the pool so it can return itself there.
         Transform _trans = Spray_Pool.Spawn(Spray_Prefab.transform, Spray_Pool.transform);
         _trans.GetComponent<ParticleControl>().FishBoomPool = Spray_Pool;
-        _trans.transform.position = v3;
+        _trans.position = v3;
     }
 }

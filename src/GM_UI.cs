@@ -44,15 +44,13 @@ public class GM_UI : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.Instance_.TxT_Show(string.Format("你输入的是什么鬼：" + Arpu_Input.text), false); ;
+                    GameManager.Instance_.TxT_Show(string.Format("你输入的是什么鬼：" + Arpu_Input.text), false);
                     return;
                 }
             }
-            float Arpu_Num_temp = 0f;
             // Today's eCPM times 10, minus coins earned today and from orders: 5*10 - 20 - 10
             // shows "20.00".
-            Arpu_Num_temp = gameSave.Accumulate_Ecpm_Today * 10f - GameManagerData.gameSave.Accumulate_HB_Today - GameManagerData.gameSave.IndentGet_Accumulate_HB;
-            Arpu_Num.text = Arpu_Num_temp.ToString("f2");
+            Arpu_Num.text = (gameSave.Accumulate_Ecpm_Today * 10f - GameManagerData.gameSave.Accumulate_HB_Today - GameManagerData.gameSave.IndentGet_Accumulate_HB).ToString("f2");
         });
         Ecpm_Btn.onClick.AddListener(() =>
         {
@@ -109,7 +107,7 @@ public class GM_UI : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.Instance_.TxT_Show(string.Format("你输入的是什么鬼：" + Rod_Field.text), false); ;
+                    GameManager.Instance_.TxT_Show(string.Format("你输入的是什么鬼：" + Rod_Field.text), false);
                     return;
                 }
             }

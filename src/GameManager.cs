@@ -344,7 +344,7 @@ public class GameManager : LL_MethodManager
         }
 
         Main_ui.Reset_Qiangtan_Times();
-        Main_ui.Refresh_MidUI((GameManagerData.gameSave.Current_Level_Max + 1)); //刷新底部条数据
+        Main_ui.Refresh_MidUI(GameManagerData.gameSave.Current_Level_Max + 1); //刷新底部条数据
         StartCoroutine(Loading_Fish_GameStart()); //开启鱼加载
         // The pond is topped up to at least Limit_Min_Fish_Num fish at the current minimum level.
         var missing = Limit_Min_Fish_Num - GameManagerData.gameSave.WaterFish.Count; //不足补充
@@ -640,14 +640,14 @@ public class GameManager : LL_MethodManager
             string dynString = "[{ \"projectId\":\"PROJECT_ID\",\"coefficientType\":2,\"ecpmInterval\":\"0,10\",\"coefficientValue\":1,\"maxValue\":800,\"minValue\":1,\"createdAt\":\"\",\"updatedAt\":\"\"},{ \"projectId\":\"PROJECT_ID\",\"coefficientType\":3,\"ecpmInterval\":\"10,20\",\"coefficientValue\":3,\"maxValue\":800,\"minValue\":1,\"createdAt\":\"\",\"updatedAt\":\"\"},{ \"projectId\":\"PROJECT_ID\",\"coefficientType\":1,\"ecpmInterval\":\"100,110\",\"coefficientValue\":1,\"maxValue\":800,\"minValue\":1,\"createdAt\":\"\",\"updatedAt\":\"\"},{ \"projectId\":\"PROJECT_ID\",\"coefficientType\":1,\"ecpmInterval\":\"110,120\",\"coefficientValue\":1,\"maxValue\":800,\"minValue\":1,\"createdAt\":\"\",\"updatedAt\":\"\"}]" ;
                 WeChatContral.Instance.GetDynString (dynString);
 
-            PushState (("1"));
+            PushState ("1");
         } else {
             WeChatContral.Instance.HB_Coefficient (PushState);
         }
     }
     public void Get_Hostory_V2() {
         V2_Hostory((v) => { //获取提现记录
-            if (v == ("1"))
+            if (v == "1")
                 Debug.Log("获取记录成功");
             else {
                 Debug.LogError("获取记录失败");
@@ -660,7 +660,7 @@ public class GameManager : LL_MethodManager
             string testString = "[{\"waKey\":\"NewCash03_2\",\"fee\":0.3,\"count\":1,\"status\":1,\"createdAt\":\"2022 - 04 - 07T16: 21:53\",\"updatedAt\":\"2022 - 04 - 07T16: 21:53\"},{\"waKey\":\"NewCash03_1\",\"fee\":0.3,\"count\":1,\"status\":4,\"createdAt\":\"2022 - 04 - 02T15: 40:54\",\"updatedAt\":\"2022 - 04 - 02T15: 40:54\"},{\"waKey\":\"NewCash03_333\",\"fee\":0.3,\"count\":1,\"status\":7,\"createdAt\":\"2022 - 04 - 02T15: 40:54\",\"updatedAt\":\"2022 - 04 - 02T15: 40:54\"}]";
             string recordJsonString = "{ \"data\": " + testString + "}";
             WeChatContral.Instance.GetHirstoryV2 (recordJsonString);
-            PushState (("1"));
+            PushState ("1");
         } else {
             WeChatContral.Instance.V2_Hostory (PushState);
         }
@@ -791,12 +791,11 @@ public class GameManager : LL_MethodManager
             //指定鱼
             if (GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Fish_ID[i] == fishid &&
                 GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Ident_Nums[i] <
-                float.Parse(indent_Reward_Configs[GameManagerData.gameSave.Current_Task_ID].Fish_Num[i].ToString()))
+                indent_Reward_Configs[GameManagerData.gameSave.Current_Task_ID].Fish_Num[i])
             {
                 GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Ident_Nums[i]++;
                 if (GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Ident_Nums[i] ==
-                    float.Parse(indent_Reward_Configs[GameManagerData.gameSave.Current_Task_ID].Fish_Num[i]
-                        .ToString()))
+                    indent_Reward_Configs[GameManagerData.gameSave.Current_Task_ID].Fish_Num[i])
                 {
                     GameManagerData.gameSave.Ident_DIC[GameManagerData.gameSave.Current_Task_ID].Fish_state[i] = true;
                 }
@@ -1652,9 +1651,8 @@ public class GameManager : LL_MethodManager
             DataHB = DataHB * HB_Coefficient_temp.rate;
         }
 
-        string TxtLog = string.Format("{0}*{1}*{2}*{3}*{4}={5}", _Video, _Red,
-            GameManagerData.gameSave.Ecmp_value, _Reward, HB_Coefficient_temp.rate, DataHB);
-        Debug.Log("红包计算术：" + TxtLog);
+        Debug.Log("红包计算术：" + string.Format("{0}*{1}*{2}*{3}*{4}={5}", _Video, _Red,
+            GameManagerData.gameSave.Ecmp_value, _Reward, HB_Coefficient_temp.rate, DataHB));
 
         // Clamp to the server range in this order: the cap is checked first, and a maxRed of 0
         // falls back to 10 instead of paying nothing. A result at or below minRed also becomes 10,
@@ -1682,11 +1680,10 @@ public class GameManager : LL_MethodManager
     /// <param name="Cash_money"></param>
     public void TureMoneyCash_RecordTXT(float Cash_money, string Name = "")
     {
-        System.DateTime dateTime = DateTime.Now; //获取当前日期
         GameManagerData.gameSave.Accumulate_Cash += Cash_money;
         GameManagerData.gameSave.Accumlate_Cash_TxT += String.Format("{1}提现{0}元\n", Cash_money, Name); //提现积累文本增加
         Dictionary<string, float> Record = new Dictionary<string, float>();
-        Record.Add(dateTime.ToString(), Cash_money);
+        Record.Add(DateTime.Now.ToString(), Cash_money); //当前日期
         GameManagerData.gameSave.record_Cash.Add(GameManagerData.gameSave.record_Cash.Count.ToString(), Record);
     }
 
@@ -1721,7 +1718,7 @@ public class GameManager : LL_MethodManager
                 // the final text uses end itself.
                 currentValue++;
 
-                if ((1000 < (end - currentValue)))
+                if (1000 < end - currentValue)
                 {
                     currentValue += 100;
                 }
@@ -1889,14 +1886,14 @@ public class GameManager : LL_MethodManager
 
         if (currentValue < end)
         {
-            EndImg.fillAmount = EndImg.fillAmount = currentValue / MaxValue;
+            EndImg.fillAmount = currentValue / MaxValue;
             do
             {
                 currentValue++;
 
                 // Each frame adds 1, or 3 when more than 5 remain. The label assumes a fixed
                 // maximum of 200, whatever MaxValue is.
-                if ((5 < (end - currentValue)))
+                if (5 < end - currentValue)
                 {
                     currentValue += 2;
                 }

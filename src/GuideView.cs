@@ -22,7 +22,7 @@ public class GuideView : MonoBehaviour, ICanvasRaycastFilter
     public void SetPos(Vector2 center)
     {
         im.material.SetVector("_Center", center);
-        flash.transform.localPosition = new Vector2(center.x, center.y);
+        flash.transform.localPosition = center;
     }
     public void SetSize(Vector2 size)
     {
@@ -72,11 +72,10 @@ public class GuideView : MonoBehaviour, ICanvasRaycastFilter
     {
         // Treats the world position directly as screen pixels before the same centre-and-scale
         // mapping.
-        Vector2 screenPos = (Vector2)pos;
+        Vector2 screenPos = pos;
         Vector2 ugui = new Vector2();
 
         Vector2 canvasSize = GameManager.Instance_.iRoot.GetComponent<RectTransform>().sizeDelta;
-        screenPos = (Vector2)pos;
         Vector2 screenSize;
         screenSize.x = screenPos.x - Screen.width / 2;
         screenSize.y = screenPos.y - Screen.height / 2;

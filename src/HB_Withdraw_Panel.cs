@@ -91,15 +91,11 @@ public class HB_Withdraw_Panel : LL_BaseMehod
         GameManager.Instance_.ChangeLimitMoney();
 
         HB_Num.text = string.Format("{0}<size=32>红包券</size>", GameManagerData.gameSave.HB_Cion);
-        float froat_ = GameManagerData.gameSave.HB_Cion / 10000f;
-
-        string[] str = froat_.ToString("f4", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+        string[] str = (GameManagerData.gameSave.HB_Cion / 10000f).ToString("f4", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
 
         Debug.LogError("res:" + str[1].Substring(0, 3));
 
-        string b = str[0] + "." + str[1].Substring(0, 3);
-
-        HB_For_Money.text = string.Format("≈ {0}元", b);
+        HB_For_Money.text = string.Format("≈ {0}元", str[0] + "." + str[1].Substring(0, 3));
 
         IsChosing = false;
 
@@ -181,7 +177,7 @@ public class HB_Withdraw_Panel : LL_BaseMehod
 
         string CurrentKeyType = currKey.Substring(0, 9);
 
-        Withdraw(currKey, new Action<string>(v =>
+        Withdraw(currKey, v =>
         {
             if (v == "1")
             {
@@ -336,7 +332,7 @@ public class HB_Withdraw_Panel : LL_BaseMehod
             }
             CashBtn.interactable = true;
 
-        }));
+        });
     }
 
     void ShowText(string str)

@@ -36,8 +36,7 @@ public class Lose_Fish_Panel : LL_BaseMehod
 
         Load_Img.sprite = LoadTex2D("Images/PNG/" + GameManager.Instance_.all_Fish_Configs[id].F_Prefab_Name);
 
-        Vector2 Size = GetTex2D_Width_Height(tex2D, 174f, 0f);
-        Load_Img.rectTransform.sizeDelta = Size;
+        Load_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(tex2D, 174f, 0f);
 
         base.Show(obj);
     }

@@ -321,8 +321,7 @@ public class Main_UI : LL_MethodManager
         Texture2D texture2D = Resources.Load<Texture2D>("Images/鱼大小/" + GameManagerData.gameSave.Current_Level_Min.ToString());
         Next_Rod_Img.sprite = LoadTex2D("Images/鱼大小/" + GameManagerData.gameSave.Current_Level_Min.ToString());
         // Fits the sprite inside a 125.49 x 68.825 box.
-        Vector2 size= GetTex2D_Width_Height(texture2D, 125.49f, 68.825f, false);
-        Next_Rod_Img.rectTransform.sizeDelta = size;
+        Next_Rod_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(texture2D, 125.49f, 68.825f, false);
     }
 
     /// <summary>
@@ -344,8 +343,7 @@ public class Main_UI : LL_MethodManager
 
         Texture2D texture2D = Resources.Load<Texture2D>("Images/鱼大小/" + Value.ToString());
         Loading_Img.sprite = LoadTex2D("Images/鱼大小/" + Value.ToString());
-        Vector2 size = GetTex2D_Width_Height(texture2D, 51.62f, 38.89f, false);
-        Loading_Img.rectTransform.sizeDelta = size;
+        Loading_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(texture2D, 51.62f, 38.89f, false);
     }
 
 

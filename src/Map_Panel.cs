@@ -73,16 +73,14 @@ public class Map_Panel : LL_Framework.LL_BaseMehod
         while (_async.progress < 0.9f)
         {
             Line.fillAmount = _async.progress;
-            float Value = Line.fillAmount * 100;
-            baifenbi.text = Value.ToString("0") + "%";
+            baifenbi.text = (Line.fillAmount * 100).ToString("0") + "%";
             yield return new WaitForFixedUpdate();
         }
         // Fills the remaining tenth in 0.1 steps before the scene is allowed to switch.
         while (Line.fillAmount < 1)
         {
             Line.fillAmount += 0.1f;
-            float Value = Line.fillAmount * 100;
-            baifenbi.text = Value.ToString("0") + "%";
+            baifenbi.text = (Line.fillAmount * 100).ToString("0") + "%";
             yield return new WaitForFixedUpdate();
         }
         _async.allowSceneActivation = true;

@@ -13,7 +13,6 @@ public class MystertiousBox : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        bool IsOpenMyStertiousBox = GameManagerData.gameSave.IsOpenMyStertiousBox;
         Origin = transform.localPosition;
         mystertious_btn.onClick.AddListener(() =>
         {
@@ -91,7 +90,7 @@ public class MystertiousBox : MonoBehaviour
         // 50.
         tween = transform.DOLocalJump(new Vector2(-transform.localPosition.x,- transform.localPosition.y), 50, 5, 30).OnComplete(() => {
             Fish_Manager.Instance_.Move_MyStertious();
-        }); ;
+        });
     }
 
 

@@ -16,6 +16,6 @@ public class Panel_Queue_Data
         this.str = str;
         // ToString on a Type gives the namespace-qualified name of T, which is stored as the UI
         // name.
-        System.Type type = typeof(T); uiName = type.ToString();
+        uiName = typeof(T).ToString();
     }
 }

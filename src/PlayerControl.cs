@@ -359,8 +359,7 @@ public class PlayerControl : LL_MethodManager
             PlaySpineAddEvent(Anim, Anim_Names[12], false, Again_Throwing);
             FishRod.DORotate(new Vector3(0, 0, 0), 1 / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast).OnComplete(() =>
             {
-                string str = LoseFish_Talk[UnityEngine.Random.Range(0, LoseFish_Talk.Length)];
-                SendTalk_02(str);
+                SendTalk_02(LoseFish_Talk[UnityEngine.Random.Range(0, LoseFish_Talk.Length)]);
             });
         }).AddTo(this);
     }
@@ -391,8 +390,7 @@ public class PlayerControl : LL_MethodManager
         FishRod.DORotate(new Vector3(0, 0, -82.22f * Direction), 0.5f / GameManager.Instance_.Game_Speed_Multiple_, RotateMode.Fast);
         fishingRod.PickFish(FishType.pig, this, Troll_fish);
 
-        string str = GetFish_Talk[UnityEngine.Random.Range(0, GetFish_Talk.Length)];
-        SendTalk_02(str);
+        SendTalk_02(GetFish_Talk[UnityEngine.Random.Range(0, GetFish_Talk.Length)]);
     }
     /// <summary>
     /// 小鱼

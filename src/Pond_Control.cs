@@ -124,8 +124,7 @@ public class Pond_Control : LL_MethodManager
         Clone.eulerAngles = Vector3.zero;
         Clone.GetComponent<FishScript>().Pond_Width_Height = this.GetComponent<RectTransform>();
         float Produce_PosX = Produce_Points[2].position.x + UnityEngine.Random.Range(-1.2f, 1.2f);
-        Vector3 Produce_Pos = new Vector3(Produce_PosX, Produce_Points[2].position.y);
-        Clone.position = Produce_Pos;
+        Clone.position = new Vector3(Produce_PosX, Produce_Points[2].position.y);
         Clone.GetComponent<FishScript>().Cube.gameObject.SetActive(false);
         Clone.DOLocalMove(new Vector3(Clone.localPosition.x, UnityEngine.Random.Range(120, 280)), 1).SetEase(Ease.OutBack).OnComplete(() =>
         {

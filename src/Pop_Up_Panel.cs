@@ -131,11 +131,10 @@ public class Pop_Up_Panel : LL_MethodManager
         {
             // Copies the loop index so each callback keeps its own value.
             int temp = i;
-            Vector2 Random_Pos = Vector2.zero;
             Vector2 End = GameManager.Instance_.playerControls[temp - 1].GetNewRodEffect.transform.position;
             Transform Clone = Fly_Pool.Spawn(Rod_Fly, Fly_Pool.transform);
             Clone.GetComponent<Image>().sprite = LoadTex2D("Images/鱼大小/" + GameManagerData.gameSave.Current_Level_Max.ToString());
-            Random_Pos += new Vector2(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f));
+            Vector2 Random_Pos = new Vector2(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f));
             Clone.DOMove(Random_Pos, 0.5f).OnComplete(delegate ()
             {
                 Clone.DOMove(End, UnityEngine.Random.Range(1.8f, 1.1f)).SetEase(Ease.InExpo).OnComplete(delegate ()

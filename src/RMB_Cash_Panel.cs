@@ -42,12 +42,11 @@ public class RMB_Cash_Panel : LL_BaseMehod
         // Units still missing to reach the threshold. It is zero or negative once the balance
         // reaches 200 yuan.
         float missing = (float)(2000000f - gameSave.RMB_Cion);
-        double Num = (double)((float)(gameSave.RMB_Cion) / 10000f);
+        double yuan = (float)gameSave.RMB_Cion / 10000f;
         // Example: 123456 units gives 12.3456, which "f3" formats as "12.346". The split keeps the
         // integer part plus three decimals.
-        string[] strs = Num.ToString("f3", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
-        string str = strs[0] + "." + (strs[1].Substring(0, 3));
-        RMB_Num.text = $"≈{str}<size=46>元</size>";
+        string[] strs = yuan.ToString("f3", System.Globalization.CultureInfo.InvariantCulture).Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
+        RMB_Num.text = $"≈{strs[0]}.{strs[1].Substring(0, 3)}<size=46>元</size>";
         if (missing <= 0f)
         {
             Bar.fillAmount = 1;

@@ -62,8 +62,7 @@ public class Rod_Level_Panel : LL_BaseMehod
         // limits.
         Texture2D tex = Resources.Load<Texture2D>("Images/鱼大小/" + ID);
         Start_Img.sprite = LoadTex2D("Images/鱼大小/" + ID);
-        Vector2 Fish_Scale = GetTex2D_Width_Height(tex, 100, 80);
-        Start_Img.rectTransform.sizeDelta = Fish_Scale;
+        Start_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(tex, 100, 80);
         Start_TxT.text = $"LV.{ID}";
 
 
@@ -71,8 +70,7 @@ public class Rod_Level_Panel : LL_BaseMehod
 
         Texture2D tex_2 = Resources.Load<Texture2D>("Images/鱼大小/" + (ID + 1));
         Eng_Img.sprite = LoadTex2D("Images/鱼大小/" + (ID + 1));
-        Vector2 Fish_Scale_2 = GetTex2D_Width_Height(tex_2, 100, 80);
-        Eng_Img.rectTransform.sizeDelta = Fish_Scale_2;
+        Eng_Img.rectTransform.sizeDelta = GetTex2D_Width_Height(tex_2, 100, 80);
         End_TxT.text = $"LV.{ID + 1}";
     }
 }

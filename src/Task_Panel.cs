@@ -140,7 +140,7 @@ public class Task_Panel : LL_BaseMehod
 
 
         // Zero remaining tasks means the reward can be claimed.
-        float left = (temData.Task_Num - temData.Ident_Num);
+        float left = temData.Task_Num - temData.Ident_Num;
         if (left == 0)
         {
             Bar.fillAmount = 1;
@@ -191,7 +191,7 @@ public class Task_Panel : LL_BaseMehod
         for (int i = 0; i < New_Tasks_Contents.childCount; i++)
         {
             // Child i shows task Current_Task_ID + i.
-            int ID = (GameManagerData.gameSave.Current_Task_ID + i);
+            int ID = GameManagerData.gameSave.Current_Task_ID + i;
             New_Tasks_Contents.GetChild(i).GetComponent<Indent_Prefab>().InitData(ID);
         }
     }
