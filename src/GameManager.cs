@@ -1250,13 +1250,13 @@ public class GameManager : LL_MethodManager
     /// <summary>
     /// 时间积分计算
     /// </summary>
-    /// <param name="num"></param>
-    public void HB_Score_Time_Method(float num)
+    /// <param name="score"></param>
+    public void HB_Score_Time_Method(float score)
     {
         // Thresholds run 200, 400, 600 ... (100 + 100*n, where n goes 1, 3, 5 ...). Each
         // threshold crossed reports one event. The method recurses, so a jump past several
         // thresholds reports each of them once.
-        if (num >= 100 + 100 * GameManagerData.gameSave.HB_Score_Times)
+        if (score >= 100 + 100 * GameManagerData.gameSave.HB_Score_Times)
         {
             AdControl.Instance.NumberPoint("task_hbb_level",(100 + 100 * GameManagerData.gameSave.HB_Score_Times).ToString("0"));
             if (GameManagerData.gameSave.HB_Score_Times == 0)
@@ -1267,9 +1267,9 @@ public class GameManager : LL_MethodManager
             {
                 GameManagerData.gameSave.HB_Score_Times += 2;
             }
-            if (num >= 100 + 100 * GameManagerData.gameSave.HB_Score_Times)
+            if (score >= 100 + 100 * GameManagerData.gameSave.HB_Score_Times)
             {
-                HB_Score_Time_Method(num);
+                HB_Score_Time_Method(score);
             }
         }
     }
@@ -1988,21 +1988,21 @@ public class GameManager : LL_MethodManager
     /// 剔除方法
     /// </summary>
     /// <param name="Fish_New_ID"></param>
-    /// <param name="add"></param>
-    public void Cut_Method(int Fish_New_ID, int add)
+    /// <param name="candidate"></param>
+    public void Cut_Method(int Fish_New_ID, int candidate)
     {
-        // This searches upward from add for the smallest id in the list. It recurses once per
+        // This searches upward from candidate for the smallest id in the list. It recurses once per
         // missing value, so a sparse list costs deep recursion.
-        if (GameManagerData.gameSave.WaterFish.Contains(add))
+        if (GameManagerData.gameSave.WaterFish.Contains(candidate))
         {
-            GameManagerData.gameSave.WaterFish.Remove(add);
+            GameManagerData.gameSave.WaterFish.Remove(candidate);
             GameManagerData.gameSave.WaterFish.Add(Fish_New_ID);
-            pond_Control.need_Recycle_Fishs.Add(add);
+            pond_Control.need_Recycle_Fishs.Add(candidate);
             return;
         }
 
-        add++;
-        Cut_Method(Fish_New_ID, add);
+        candidate++;
+        Cut_Method(Fish_New_ID, candidate);
     }
 
     /// <summary>

@@ -173,7 +173,7 @@ public class Knapsack : LL_MethodManager
         }
     }
 
-    public void Produce_BoxPrefabs(int index,bool IsNew,int Random_Level)
+    public void Produce_BoxPrefabs(int index,bool IsNew,int level)
     {
         if (Box_pool == null)
         {
@@ -189,7 +189,7 @@ public class Knapsack : LL_MethodManager
             Clone.DOScale(1, .3f);
         });
 
-        Clone.GetComponent<DragScript>().Init_Value(index, IsNew, Random_Level);
+        Clone.GetComponent<DragScript>().Init_Value(index, IsNew, level);
     }
 
     public void Produce_HB(int index,bool IsNew = true)
